@@ -1,0 +1,240 @@
+using System;
+using Briverix.Easylabel.CSharpLibrary;
+using Microsoft.Win32;
+
+
+namespace Briverix.XML.Configuration
+{
+	/// <summary>
+	/// Settings live in HKCU\Software\Briverix\XML Monitor. Booleans are stored as DWORD 1 or 0.
+	/// </summary>
+	public class EasylabelXMLConfiguration
+	{
+		#region Class variables/properties/methods
+		const string deleteXMLFilesKey = "Delete XML Files";
+		const string monitoredPathKey = "Monitored Path";
+		const string monitoredPortKey = "Monitored Port";
+		const string printersKey = "Printers";
+		const string timeoutKey = "Timeout";
+		const string isPortMonitoredKey = "Monitor Data From Port";
+        const string areFieldErrorsIgnoredKey = "Ignore Field Errors";
+
+		RegistryKey theKey;
+		bool isWritable;
+
+		string dtdFileName;
+		bool deleteXMLFiles;
+		string monitoredPath;
+		int monitoredPort;
+		string[] printers;
+		int timeout;
+		bool isPortMonitored;
+		bool areFieldErrorsIgnored;
+
+		#region Properties
+		public bool XMLConfigurationExists
+		{
+			get
+			{
+				return theKey != null;
+			}
+		}
+		
+		public string DTDFileName
+		{
+			get
+			{
+				return dtdFileName;
+			}
+		}
+
+		public bool DeleteXMLFiles
+		{
+			get
+			{
+				return deleteXMLFiles;
+			}
+			set
+			{
+				deleteXMLFiles = value;
+			}
+		}
+
+		public string MonitoredPath
+		{
+			get
+			{
+				return monitoredPath;
+			}
+			set
+			{
+				monitoredPath = value;
+			}
+		}
+
+		public int MonitoredPort
+		{
+			get
+			{
+				return monitoredPort;
+			}
+			set
+			{
+				monitoredPort = value;
+			}
+		}
+
+		public string[] Printers
+		{
+			get
+			{
+				return printers;
+			}
+			set
+			{
+				printers = value;
+			}
+		}
+
+		public int Timeout
+		{
+			get
+			{
+				return timeout;
+			}
+			set
+			{
+				timeout = value;
+			}
+		}
+
+		public bool IsPortMonitored
+		{
+			get
+			{
+				return isPortMonitored;
+			}
+			set
+			{
+				isPortMonitored = value;
+			}
+		}
+
+		public bool AreFieldErrorsIgnored
+		{
+			get
+			{
+				return areFieldErrorsIgnored;
+			}
+			set
+			{
+				areFieldErrorsIgnored = value;
+			}
+		}
+		#endregion
+		#endregion
+
+        #region Constructors
+        public EasylabelXMLConfiguration() : this(false)
+		{
+		}
+
+        public EasylabelXMLConfiguration(bool MakeWritable)
+        {
+            // Open configuration keys
+            try
+            {
+                // OpenSubKey returns null for a missing key instead of throwing, so that case is
+                // handled by Read. The key is read-only unless MakeWritable is set.
+                theKey = Registry.CurrentUser.OpenSubKey("Software\\Briverix\\XML Monitor", isWritable = MakeWritable);
+            }
+            catch
+            {
+                if (theKey == null)
+                    WriteDefaultConfiguration();
+            }
+            // Set up some class parameters
+            dtdFileName = EasylabelAppPath.AppPath() + "label.dtd";
+            // Read configuration
+            Read();
+        }
+		
+		/// <summary>
+		/// Releases the registry handle when the object is finalized.
+		/// </summary>
+		~EasylabelXMLConfiguration()
+		{
+			if (theKey != null)
+			{
+				theKey.Close();
+			}
+		}
+		#endregion
+
+		#region Utility Methods
+		public void Read()
+		{
+			if (theKey != null) 
+			{
+				// These four values have no default. A missing value makes the int cast throw.
+				deleteXMLFiles = ((int)theKey.GetValue(deleteXMLFilesKey) == 1);
+				monitoredPath = (string)theKey.GetValue(monitoredPathKey);
+				monitoredPort = (int)theKey.GetValue(monitoredPortKey);
+				printers = (string[])theKey.GetValue(printersKey);
+				timeout = (int)theKey.GetValue(timeoutKey);
+				// A missing value here reads as 0, meaning false.
+				isPortMonitored = ((int)theKey.GetValue(isPortMonitoredKey, 0) == 1);
+                areFieldErrorsIgnored = ((int)theKey.GetValue(areFieldErrorsIgnoredKey, 0) == 1);
+			} 
+			else
+			{
+				// Defaults are written first and then read back from the new key.
+				WriteDefaultConfiguration();
+				Read();
+			}
+		}
+
+		public void Write()
+		{
+			// Nothing is persisted unless the key was opened with MakeWritable. The parameterless
+			// constructor opens it read-only.
+			if(theKey != null && isWritable)
+			{
+				lock(this)
+				{
+					theKey.SetValue(deleteXMLFilesKey, deleteXMLFiles ? 1 : 0);
+					theKey.SetValue(monitoredPathKey, monitoredPath);
+					theKey.SetValue(monitoredPortKey, monitoredPort);
+					// A string[] is stored as a multi-string value.
+					theKey.SetValue(printersKey, printers);
+					theKey.SetValue(timeoutKey, timeout);
+					theKey.SetValue(isPortMonitoredKey, isPortMonitored ? 1 : 0);
+                    theKey.SetValue(areFieldErrorsIgnoredKey, areFieldErrorsIgnored ? 1 : 0);
+				}
+			}
+		}
+
+		private void WriteDefaultConfiguration()
+		{
+			// Set default parameters
+			this.deleteXMLFiles = true;
+			this.monitoredPath = EasylabelAppPath.AppPath();
+			this.monitoredPort = 9100;
+			string[] thePrinters = {""};
+			this.printers = thePrinters;
+			this.timeout = 600;
+			this.isPortMonitored = false;
+            this.areFieldErrorsIgnored = true;
+			try
+			{
+				// CreateSubKey also opens an existing key. Failures are ignored, and the defaults
+				// stay in memory only.
+				theKey = Registry.CurrentUser.CreateSubKey("Software\\Briverix\\XML Monitor");
+				Write();
+			}
+			catch (Exception)
+			{}
+		}
+		#endregion
+	}
+}

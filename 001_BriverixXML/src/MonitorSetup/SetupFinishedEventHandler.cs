@@ -1,0 +1,7 @@
+using System;
+
+namespace Briverix.XML.MonitorSetup
+{
+    // Delegate
+	public delegate void SetupFinishedEventHandler(object sender, System.EventArgs e);
+}

@@ -1,0 +1,519 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal unsafe static partial class Module1
+{
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* lbgetf(LBFILE_TAG* file, ushort index);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* realloc(void* block, uint size);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int TS_StringReplaceAllTokens(sbyte** target, sbyte* token, sbyte* replacement);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern config* getconfig();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern uint strftime(sbyte* buffer, uint maxSize, sbyte* format, tm* time);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int tolower(int character);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern sbyte** InsertCharacterIntoString(sbyte** target, sbyte character, uint position);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern sbyte* strstr(sbyte* text, sbyte* search);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* malloc(uint size);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* calloc(uint count, uint size);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void free(void* block);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void* memmove(void* destination, void* source, uint count);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern sbyte* gm(uint messageId);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int UseISOWeekOfYear();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void lbsavestr(LBFILE_TAG* file, ushort index, sbyte* text);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int getcomma(byte* text, int fieldNumber, byte* field, int fieldSize);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int transchar(byte character, sbyte* fromCharacters, sbyte* toCharacters);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern sbyte* findstring(sbyte* text, sbyte* search);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void bintoaj(int value, sbyte* buffer, int width);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern global_wa* get_gwa();
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int isalpha(int character);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int numerics(sbyte* text);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void trimlb(sbyte* text);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern tm* _localtime32(int* time);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int atoi(sbyte* text);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void trimtb(byte* text);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int strncmp(sbyte* first, sbyte* second, uint count);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int containsonly(sbyte* text, sbyte* allowedCharacters);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int _time32(int* time);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int findin(sbyte* text, sbyte character);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void edstr(sbyte* destination, sbyte* source);
+
+	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int DateAndTimeOffset();
+
+	/// <summary>
+	/// Walks a table of 64-byte entries that ends at an entry whose leading int is 38. Each entry
+	/// holds two strings, one at byte 4 and one at byte 34. Every pair is applied in table order,
+	/// so a later entry sees the text already changed by earlier ones.
+	/// </summary>
+	internal static void ConvertFunction(sbyte** StringToConvert, ReplacementStrings* TheReplacementStrings, int ReplaceInputWithReplacements)
+	{
+		if (*(int*)TheReplacementStrings != 38)
+		{
+			sbyte* entryText = (sbyte*)TheReplacementStrings + 34;
+			do
+			{
+				sbyte* token;
+				sbyte* replacement;
+				// A flag of 1 replaces the byte-4 string with the byte-34 string. Any other value
+				// swaps the direction, which lets the same table convert text both ways.
+				if (ReplaceInputWithReplacements != 1)
+				{
+					replacement = entryText - 30;
+					token = entryText;
+				}
+				else
+				{
+					replacement = entryText;
+					token = entryText - 30;
+				}
+				TS_StringReplaceAllTokens(StringToConvert, token, replacement);
+				// The table pointer and entryText move by the same 64 bytes, so entryText stays at
+				// byte 34 of the current entry.
+				TheReplacementStrings = (ReplacementStrings*)((ulong)TheReplacementStrings + 64uL);
+				entryText += 64;
+			}
+			while (*(int*)TheReplacementStrings != 38);
+		}
+	}
+
+	/// <summary>
+	/// Code 0 means no special formatting.
+	/// </summary>
+	internal static int DateCodeIsNoSpecialFormattingCode(uint Code)
+	{
+		return (Code == 0) ? 1 : 0;
+	}
+
+	/// <summary>
+	/// Maps each case-variant code to its base code, for example 1 or 2 to 0 and 37 to 36. For any
+	/// other code it returns 0 and leaves RegularFormatCode unwritten.
+	/// </summary>
+	internal static int GetRegularFormatCodeForCaseSensitiveFormatCode(FormatCodes CaseSensitiveCode, FormatCodes* RegularFormatCode)
+	{
+		switch ((int)CaseSensitiveCode)
+		{
+		case 1:
+		case 2:
+			*(int*)RegularFormatCode = 0;
+			return 1;
+		case 4:
+		case 5:
+			*(int*)RegularFormatCode = 3;
+			return 1;
+		case 7:
+		case 8:
+			*(int*)RegularFormatCode = 6;
+			return 1;
+		case 10:
+		case 11:
+			*(int*)RegularFormatCode = 9;
+			return 1;
+		case 37:
+			*(int*)RegularFormatCode = 36;
+			return 1;
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// Counts days from year 0 as 365*y + y/4 - y/100 + y/400. For example, 2000 gives 730000 + 500
+	/// - 20 + 5 = 730485. The shifts equal division only for non-negative years.
+	/// </summary>
+	internal static int iso_yearstodays(int year)
+	{
+		int num = year * 365;
+		year >>= 2;
+		num += year;
+		year /= 25;
+		return (year >> 2) - year + num;
+	}
+
+	/// <summary>
+	/// A year is a leap year if it is divisible by 4, except centuries, which must also be
+	/// divisible by 400. This is tested as the century count being divisible by 4. For example,
+	/// 1900 gives 19 and is not a leap year; 2000 gives 20 and is.
+	/// </summary>
+	internal static byte iso_leapyear(int year)
+	{
+		byte result = 0;
+		if ((year & 3) == 0)
+		{
+			int num = year / 100;
+			if (num * 100 != year || (num & 3) == 0)
+			{
+				result = 1;
+			}
+		}
+		return result;
+	}
+
+	internal static int iso_dayofweek(int year, int month, int day)
+	{
+		int num = iso_dateto_days(year, month, day);
+		// A positive day count is folded into 1..7 as ((n-1) mod 7) + 1. For example, n = 15 gives
+		// 1 and n = 7 gives 7. A count of zero or less is returned unchanged.
+		if (num > 0)
+		{
+			num--;
+			num = 1 - num / 7 * 7 + num;
+		}
+		return num;
+	}
+
+	internal static int iso_weeksinyear(int year)
+	{
+		// A year has 53 weeks when it starts or ends on weekday 4, and 52 otherwise.
+		int num = ((iso_dayofweek(year, 1, 1) == 4 || iso_dayofweek(year, 12, 31) == 4) ? 1 : 0);
+		return num + 52;
+	}
+
+	internal static int iso_deltadays(int year1, int month1, int day1, int year2, int month2, int day2)
+	{
+		return iso_dateto_days(year2, month2, day2) - iso_dateto_days(year1, month1, day1);
+	}
+
+	internal static int iso_weeknumber(int year, int month, int day)
+	{
+		// num is how many days of Jan 1's week fall before Jan 1, from 0 to 6. When it is below 4,
+		// Jan 1's week already counts as week 1. Otherwise that week gets 0, meaning it belongs to
+		// the previous year. The result can also be one past the year's week count.
+		int num = iso_dayofweek(year, 1, 1) - 1;
+		int num2 = ((num < 4) ? 1 : 0);
+		return (iso_deltadays(year, 1, 1, year, month, day) + num) / 7 + num2;
+	}
+
+	/// <summary>
+	/// year is read and also updated, because early-January and late-December dates can fall in a
+	/// neighbouring ISO year. On an invalid date it returns 0 and leaves week and year untouched.
+	/// </summary>
+	internal static int iso_weekofyear(int* week, int* year, int month, int day)
+	{
+		int currentYear = *year;
+		if (iso_checkdate(currentYear, month, day) != 0)
+		{
+			int weeknumber = iso_weeknumber(currentYear, month, day);
+			*week = weeknumber;
+			// Week 0 becomes the last week of the previous year, which may be week 52 or 53.
+			if (weeknumber == 0)
+			{
+				*year += -1;
+				int previousYear = *year;
+				*week = iso_weeksinyear(previousYear);
+			}
+			else if (weeknumber > iso_weeksinyear(*year))
+			{
+				*week = 1;
+				*year += 1;
+			}
+			return 1;
+		}
+		return 0;
+	}
+
+	internal static int GetFormattedDateForCode(tm* Date, uint CodeToGet, sbyte* CustomFormat, int* OffsetIsSupported, sbyte** TheDate)
+	{
+		// Flag 1 selects date formatting; 0 selects time formatting.
+		return GetFormattedDateOrTimeForCode(Date, CodeToGet, 1, CustomFormat, OffsetIsSupported, TheDate);
+	}
+
+	internal static int GetFormattedTimeForCode(tm* Time, uint CodeToGet, sbyte* CustomFormat, int* OffsetIsSupported, sbyte** TheTime)
+	{
+		return GetFormattedDateOrTimeForCode(Time, CodeToGet, 0, CustomFormat, OffsetIsSupported, TheTime);
+	}
+
+	/// <summary>
+	/// Searches a map of 308-byte entries that ends at the code 38. Each entry holds its code at
+	/// byte 0, a format string at byte 4 and the offset-support flag at byte 304. On success the
+	/// caller owns a malloc'd copy of the string and must free it. If the code is missing or
+	/// allocation fails, the function returns 0 and the result is null, and OffsetIsSupported is
+	/// not written.
+	/// </summary>
+	internal static int GetFormatStringForCodeFunction(FormatCodes CodeToGet, FormatCodeMap* MapToUse, int* OffsetIsSupported, sbyte** FormatStringResult)
+	{
+		*FormatStringResult = null;
+		while (*(int*)MapToUse != 38)
+		{
+			if (*(int*)MapToUse == (int)CodeToGet)
+			{
+				sbyte* formatString = (sbyte*)MapToUse + 4;
+				sbyte* end = formatString;
+				while (*end != 0)
+				{
+					end++;
+				}
+				// The buffer is the string length plus 2 bytes, which covers the terminator and
+				// one spare byte.
+				sbyte* result = (sbyte*)malloc((uint)(end - formatString + 2));
+				*FormatStringResult = result;
+				if (result == null)
+				{
+					return 0;
+				}
+				sbyte* source = formatString;
+				sbyte* destination = result;
+				sbyte character;
+				do
+				{
+					character = *source;
+					*destination = character;
+					source++;
+					destination++;
+				}
+				while (character != 0);
+				*OffsetIsSupported = *(int*)((byte*)MapToUse + 304);
+				return 1;
+			}
+			MapToUse = (FormatCodeMap*)((byte*)MapToUse + 308);
+		}
+		return 0;
+	}
+
+	internal static int GetReplacementCharacter(DateAndTimeCharacterType TheType, sbyte* ReplacementCharacter)
+	{
+		// Message 492 supplies four code letters in order: date, time, second time, and am/pm.
+		// Message 955 supplies the four ISO letters. Lower-case variants exist only for the
+		// non-ISO letters.
+		sbyte* codeCharacters = gm(492);
+		sbyte* isoCodeCharacters = gm(955);
+		switch (TheType)
+		{
+		case DateAndTimeCharacterType.DateCode:
+			*ReplacementCharacter = *codeCharacters;
+			break;
+		case DateAndTimeCharacterType.DateCodeLowerCase:
+			*ReplacementCharacter = (sbyte)tolower(*codeCharacters);
+			break;
+		case DateAndTimeCharacterType.TimeCode:
+			*ReplacementCharacter = codeCharacters[1];
+			break;
+		case DateAndTimeCharacterType.TimeCodeLowerCase:
+			*ReplacementCharacter = (sbyte)tolower(codeCharacters[1]);
+			break;
+		case DateAndTimeCharacterType.TimeCode2:
+			*ReplacementCharacter = codeCharacters[2];
+			break;
+		case DateAndTimeCharacterType.TimeCode2LowerCase:
+			*ReplacementCharacter = (sbyte)tolower(codeCharacters[2]);
+			break;
+		case DateAndTimeCharacterType.AmPm:
+			*ReplacementCharacter = codeCharacters[3];
+			break;
+		case DateAndTimeCharacterType.AmPmLowerCase:
+			*ReplacementCharacter = (sbyte)tolower(codeCharacters[3]);
+			break;
+		case DateAndTimeCharacterType.IsoDateCode:
+			*ReplacementCharacter = *isoCodeCharacters;
+			break;
+		case DateAndTimeCharacterType.IsoTimeCode:
+			*ReplacementCharacter = isoCodeCharacters[1];
+			break;
+		case DateAndTimeCharacterType.IsoTimeCode2:
+			*ReplacementCharacter = isoCodeCharacters[2];
+			break;
+		case DateAndTimeCharacterType.IsoTimeCode3:
+			*ReplacementCharacter = isoCodeCharacters[3];
+			break;
+		// An unknown type writes a 0 character and returns 0.
+		default:
+			*ReplacementCharacter = 0;
+			return 0;
+		}
+		return 1;
+	}
+
+	/// <summary>
+	/// Stores bytes from the C tm struct: years since 1900 (for example, 2024 is stored as 124),
+	/// then the 1-based month, then the day of the month.
+	/// </summary>
+	internal static void datefill(last_update_date* date)
+	{
+		tm* theLocalTime = GetTheLocalTime();
+		*(sbyte*)date = (sbyte)(*(int*)((ulong)theLocalTime + 20uL));
+		*((sbyte*)date + 1) = (sbyte)(*(int*)((ulong)theLocalTime + 16uL) + 1);
+		*((sbyte*)date + 2) = (sbyte)(*(int*)((ulong)theLocalTime + 12uL));
+	}
+
+	/// <summary>
+	/// Stores only the hour and then the minute; seconds are dropped.
+	/// </summary>
+	internal static void timefill(last_update_time* t)
+	{
+		tm* theLocalTime = GetTheLocalTime();
+		*(sbyte*)t = (sbyte)(*(int*)((ulong)theLocalTime + 8uL));
+		*((sbyte*)t + 1) = (sbyte)(*(int*)((ulong)theLocalTime + 4uL));
+	}
+
+	/// <summary>
+	/// A null offset means there is nothing to apply, so it is treated as supported. Each non-zero
+	/// field of the three must have its own bit set, in order: bit 1, bit 2 and bit 4.
+	/// </summary>
+	internal static int PrinterCanSupportDateOffset(DateOffset* Date, int SupportedOffsets)
+	{
+		if (Date == null)
+		{
+			return 1;
+		}
+		if (*(int*)Date != 0 && (SupportedOffsets & 1) == 0)
+		{
+			return 0;
+		}
+		if (*(int*)((ulong)Date + 4uL) != 0 && (SupportedOffsets & 2) == 0)
+		{
+			return 0;
+		}
+		if (*(int*)((ulong)Date + 8uL) != 0 && (SupportedOffsets & 4) == 0)
+		{
+			return 0;
+		}
+		return 1;
+	}
+
+	/// <summary>
+	/// Uses the same rule as the date check but with bits 8, 0x10 and 0x20, so date and time
+	/// support can share one mask.
+	/// </summary>
+	internal static int PrinterCanSupportTimeOffset(TimeOffset* Time, int SupportedOffsets)
+	{
+		if (Time == null)
+		{
+			return 1;
+		}
+		if (*(int*)Time != 0 && (SupportedOffsets & 8) == 0)
+		{
+			return 0;
+		}
+		if (*(int*)((ulong)Time + 4uL) != 0 && (SupportedOffsets & 0x10) == 0)
+		{
+			return 0;
+		}
+		if (*(int*)((ulong)Time + 8uL) != 0 && (SupportedOffsets & 0x20) == 0)
+		{
+			return 0;
+		}
+		return 1;
+	}
+}

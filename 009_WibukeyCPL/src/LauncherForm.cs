@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Briverix.Easylabel.OSVersion;
+using Briverix.Easylabel.SoftwareProtection.WibuKey;
+
+using Briverix.Easylabel.Features;
+using Briverix.Easylabel.Initialize;
+using Briverix.Easylabel.Language;
+
+namespace WibukeyCPL
+{
+    public partial class LauncherForm : Form
+    {
+        public LauncherForm()
+        {
+            // This must run first because the designer assigns English captions, which the
+            // translations below then overwrite.
+            InitializeComponent();
+
+            StartUp.StartEasy();
+            EasylabelFeatures ef = new EasylabelFeatures(false);
+            this.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.SoftwareKeySettings);
+            this.Icon = ProgramIcon.GetProgramIcon(ef.TheEasylabelProgramType);
+            displayKeySettingsButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DisplayKeySettings);
+            createRemoteContextFileButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.CreateRemoteContextFile);
+        }
+
+        private void displayKeySettingsButton_Click(object sender, EventArgs e)
+        {
+            // The panel is chosen by the system's bitness, not this process's, and the 32-bit one
+            // is the default.
+            RunningOSVersion RunningVersion = new RunningOSVersion();
+            string appname = "wibuke32.cpl";
+            if (RunningVersion.OSIs64Bit == true)
+            {
+                appname = "wibuke64.cpl";
+            }
+            // The shell opens the panel by file name as its own process, so it stays open after
+            // Application.Exit closes the launcher.
+            System.Diagnostics.Process.Start(appname);
+            Application.Exit();
+        }
+
+        private void createRemoteContextFileButton_Click(object sender, EventArgs e)
+        {
+            WibukeyControlPanel cplayer = new WibukeyControlPanel();
+            cplayer.ShowCplPage(4u, 4u);
+            Application.Exit();
+        }
+
+    }
+}
