@@ -21,10 +21,10 @@ namespace WibukeyCPL
 
             StartUp.StartEasy();
             EasylabelFeatures ef = new EasylabelFeatures(false);
-            this.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.SoftwareKeySettings);
+            this.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGMENUSENTINELSETTINGS);
             this.Icon = ProgramIcon.GetProgramIcon(ef.TheEasylabelProgramType);
-            displayKeySettingsButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DisplayKeySettings);
-            createRemoteContextFileButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.CreateRemoteContextFile);
+            displayKeySettingsButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGLOCALSENTINELINFO);
+            createRemoteContextFileButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGBUTTONGETCONTEXT);
         }
 
         private void displayKeySettingsButton_Click(object sender, EventArgs e)

@@ -379,9 +379,9 @@ namespace Briverix.XML.Monitor
 			if (!myEasylabelFeatures.AllowXML )
 			{
 				MessageBox.Show(
-					String.Format(StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.StaticXMLInvalidProgramType), 
+					String.Format(StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGXMLMONITORUNAVAILABLE), 
 					(new ProgramTypeConverter(myEasylabelFeatures.TheEasylabelProgramType)).ToString()), 
-					StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.StaticXMLInvalidProgramTypeTitle), 
+					StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGXMLMONITORUNAVAILABLETITLE), 
 					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Stop);
 				return;
 			}

@@ -36,25 +36,25 @@ namespace Briverix.Easylabel.CSharpLibrary
 			switch (theTypeToConvert)
 			{
 				case ProgramType.Gold:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.Gold);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGOLD);
 				case ProgramType.BriverixSuper:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.BriverixSuper);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTHAROSUPER);
 				case ProgramType.MultiUser:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.MultiUser);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGMULTIUSER);
 				case ProgramType.Platinum:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.Platinum);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPLATINUM);
 				case ProgramType.PlatinumDemo:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.PlatinumDemo);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPLATINUMDEMO);
 				case ProgramType.PrintOnly:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.PrintOnly);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPRINTONLY);
 				case ProgramType.Reseller:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.Reseller);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGRESELLER);
 				case ProgramType.Silver:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.Silver);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSILVER);
 				case ProgramType.TerminalServer:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.TerminalServer);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTERMINALSERVER);
 				case ProgramType.NetPrintServer:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.NetPrintServer);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGNETPRINTSERVER);
 				// All seven Start editions share one display name, so the text alone cannot tell
 				// them apart; compare the ProgramType instead.
 				case ProgramType.BriverixStart:
@@ -64,7 +64,7 @@ namespace Briverix.Easylabel.CSharpLibrary
 				case ProgramType.TradexStartFargoOnly:
 				case ProgramType.TradexStartTSCOnly:
 				case ProgramType.MicroplexStart:
-					return MSGStrings.GetTranslation(MessageStrings.MessageID.StartVersion);
+					return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSTART);
 				// Any other value returns the untranslated literal "Invalid" rather than throwing.
 				default:
 					return "Invalid";

@@ -32,55 +32,55 @@ namespace Briverix.Easylabel.CSharpLibrary
 			{
 				case UserInterfaceLanguageType.Catalan:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.CatalanLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGCATALAN);
 					}
 				case  UserInterfaceLanguageType.Dutch:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.DutchLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGDUTCH);
 					}
 				case  UserInterfaceLanguageType.English:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.EnglishLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGENGLISH);
 					}
 				case  UserInterfaceLanguageType.French:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.FrenchLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGFRENCH);
 					}
 				case  UserInterfaceLanguageType.German:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.GermanLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGERMAN);
 					}
 				case  UserInterfaceLanguageType.Hungarian:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.HungarianLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGHUNGARIAN);
 					}
 				case  UserInterfaceLanguageType.Italian:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.ItalianLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGITALIAN);
 					}
 				case  UserInterfaceLanguageType.Japanese:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.JapaneseLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGJAPANESE);
 					}
 				case  UserInterfaceLanguageType.Polish:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.PolishLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPOLISH);
 					}
 				case  UserInterfaceLanguageType.Russian:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.RussianLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGRUSSIAN);
 					}
 				case  UserInterfaceLanguageType.SimplifiedChinese:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.SChineseLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSIMPLIFIEDCHINESE);
 					}
 				case  UserInterfaceLanguageType.Spanish:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.SpanishLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSPANISH);
 					}
 				case  UserInterfaceLanguageType.TraditionalChinese:
 					{
-						return MSGStrings.GetTranslation(MessageStrings.MessageID.TChineseLanguage);
+						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADITIONALCHINESE);
 					}
 				// Any value without a case, Czech included, gets this fixed English text, which is
 				// not translated.

@@ -26,40 +26,40 @@ namespace Briverix.Easylabel.SoftwareProtection
 					break;
 				case 1:
 					programType = ProgramType.Reseller;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleReseller);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGRESALERSENTINEL);
 					break;
 				case 2:
 					programType = ProgramType.PrintOnly;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DonglePrintOnly);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPRINTONLYSENTINEL);
 					break;
 				case 3:
 					programType = ProgramType.TerminalServer;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleTerminalServer);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTERMINALSENTINEL);
 					break;
 				case 4:
 					programType = ProgramType.Silver;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleSilver);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSILVERSENTINEL);
 					break;
 				case 5:
 					programType = ProgramType.Gold;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleGold);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGOLDSENTINEL);
 					break;
 				case 6:
 					programType = ProgramType.Platinum;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DonglePlatinum);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPLANTINUMSENTINEL);
 					break;
 				case 7:
 					programType = ProgramType.MultiUser;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleMultiUser);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGNETWORKSENTINEL);
 					break;
 				case 9:
 					programType = ProgramType.NetPrintServer;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DongleNetPrintServer);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGNETPRINTSERVERKEY);
 					break;
 			
 				default:
 					programType = ProgramType.PlatinumDemo;
-					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.DonglePlatinumDemo);
+					programTypeString = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGDEMOSENTINEL);
 					break;
 			}
 		}

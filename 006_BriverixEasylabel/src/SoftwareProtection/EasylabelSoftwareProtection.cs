@@ -7,7 +7,7 @@ using System.IO;
 using System.Diagnostics;
 using Briverix.Easylabel.CSharpLibrary;
 using Briverix.Easylabel.SoftwareProtection.WibuKey;
-using Briverix.Easylabel.Initialize.StartUp;
+using static Briverix.Easylabel.Initialize.StartUp;
 using Briverix.Easylabel.OSVersion;
 using MessageID = Briverix.Easylabel.Language.MessageStrings.MessageID;
 
@@ -204,8 +204,8 @@ namespace Briverix.Easylabel.SoftwareProtection
                     printerCount = 0;
                     theProgramType = ProgramType.Invalid;
                     MessageBox.Show(Err, 
-                                    MSGStrings.GetTranslation(MessageID.EASYLABEL_5) + " " +
-                                    MSGStrings.GetTranslation(MessageID.WARNING_SOFTWARE_PROTECTION),
+                                    MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME) + " " +
+                                    MSGStrings.GetTranslation(MessageID.MSGSENTINELDIALOGTITLE),
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                     if (theLog != null)
                     {
@@ -221,12 +221,12 @@ namespace Briverix.Easylabel.SoftwareProtection
                 // saved so later starts expect multi-user.
                 if ( GetExpectedProgramVersion() != ProgramType.MultiUser )
                 {
-                    String AskStr = String.Format( MSGStrings.GetTranslation(MessageID.WARNING_00114),
-                                         MSGStrings.GetTranslation(MessageID.WARNING_SOFTWARE_PROTECTION),
-                                         MSGStrings.GetTranslation(MessageID.EASYLABEL_5)); // program Name
+                    String AskStr = String.Format( MSGStrings.GetTranslation(MessageID.MSGLICENSEMANAGERFOUND),
+                                         MSGStrings.GetTranslation(MessageID.MSGSENTINELDIALOGTITLE),
+                                         MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME)); // program Name
                 
-                    String CaptionStr = String.Format(MSGStrings.GetTranslation(MessageID.WARNING_00115),
-                                                MSGStrings.GetTranslation(MessageID.WARNING_SOFTWARE_PROTECTION));
+                    String CaptionStr = String.Format(MSGStrings.GetTranslation(MessageID.MSGLICENSEMANAGERFOUNDCAPTION),
+                                                MSGStrings.GetTranslation(MessageID.MSGSENTINELDIALOGTITLE));
                 
                     if (
                        MessageBox.Show(AskStr, CaptionStr,
@@ -308,7 +308,7 @@ namespace Briverix.Easylabel.SoftwareProtection
             // Library access parameters passed as they stand with the network firm and user codes.
             wkbu.usRefreshTime=720;
             wkbu.flStdCtrl=0x100;
-            wkbu.pszAppName= MSGStrings.GetTranslation(MessageID.EASYLABEL_5);
+            wkbu.pszAppName= MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME);
             wkbu.idNetuser=0xffff;
             // Bit 2 is added only when the scanning dialog must be suppressed; the same bit is
             // used in ReadBoxes for the server enumeration.
@@ -332,13 +332,13 @@ namespace Briverix.Easylabel.SoftwareProtection
                 switch (bt)
                 {
                     case WKBERRORTYPE.ERROR_NET_LIMIT_IS_ZERO:
-                        return MSGStrings.GetTranslation(MessageID.USERCOUNT);
+                        return MSGStrings.GetTranslation(MessageID.MSGNOMORENETWORKLICENSES);
                     case WKBERRORTYPE.ERROR_NO_NET_SYSTEM:
                     case WKBERRORTYPE.ERROR_NET_SEND_FAULT:
                     case WKBERRORTYPE.ERROR_SERVER_NOT_FOUND:
-                        return String.Format(MSGStrings.GetTranslation(MessageID.CONNECTFAIL), bt);
+                        return String.Format(MSGStrings.GetTranslation(MessageID.MSGLICENSESERVERNOTFOUND), bt);
                     default:
-                        return String.Format(MSGStrings.GetTranslation(MessageID.GenericNetworkLicenseError), bt);
+                        return String.Format(MSGStrings.GetTranslation(MessageID.MSGGETTINGVALIDNETWORKLICENSE), bt);
                 }
             }
         }
@@ -419,8 +419,8 @@ namespace Briverix.Easylabel.SoftwareProtection
                 if (keyFailedWarningIssued)
                 {
                     keyFailedWarningIssued = false;
-                    MessageBox.Show(MSGStrings.GetTranslation(MessageID.KEYREADNOW),
-                                    MSGStrings.GetTranslation(MessageID.EASYLABEL_5) + " " +
+                    MessageBox.Show(MSGStrings.GetTranslation(MessageID.MSGDOUNGLEREDETECTED),
+                                    MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME) + " " +
                                     (new ProgramTypeConverter(theProgramType)).ToString(),
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
@@ -448,16 +448,16 @@ namespace Briverix.Easylabel.SoftwareProtection
         /// </summary>
         private void KeyFailed(object stateInfo)
         {
-            String ProductName = MSGStrings.GetTranslation(MessageID.EASYLABEL_5) + " " +
+            String ProductName = MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME) + " " +
                                 new ProgramTypeConverter(theProgramType).ToString();
             // Singular "day" only when exactly one day remains.
             String NameofPeriod = ((gracePeriodLength == 1) ?
-                                MSGStrings.GetTranslation(MessageID.DAY) :
-                                MSGStrings.GetTranslation(MessageID.DAYS));
+                                MSGStrings.GetTranslation(MessageID.MSGDAY) :
+                                MSGStrings.GetTranslation(MessageID.MSGDAYS));
             String WarningText = ((theProtectionLocationType == ProtectionLocationType.Network) ? 
-                                  String.Format(MSGStrings.GetTranslation(MessageID.INVALID_SOFTWARE_PROTECTION_DEVICE_NETWORK),
+                                  String.Format(MSGStrings.GetTranslation(MessageID.MSGNEWSOFTWARESENTINELNOTRESPONDING),
                                                 ProductName, gracePeriodLength, NameofPeriod) :
-                                  String.Format(MSGStrings.GetTranslation(MessageID.INVALID_SOFTWARE_PROTECTION_DEVICE),
+                                  String.Format(MSGStrings.GetTranslation(MessageID.MSGSOFTWARESENTINELNOTRESPONDING),
                                                 ProductName, gracePeriodLength, NameofPeriod));
             
             
@@ -493,9 +493,9 @@ namespace Briverix.Easylabel.SoftwareProtection
                 // ChangeTypeAndCallDelegate runs twice and OnProgramTypeChanged is raised twice.
                 endDialogTimer = new System.Threading.Timer(new TimerCallback(ChangeTypeAndCallDelegateStub));
                 endDialogTimer.Change(10000, -1);  // for only 10 seconds
-                String ProductName = MSGStrings.GetTranslation(MessageID.EASYLABEL_5) + " " +
+                String ProductName = MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME) + " " +
                                     new ProgramTypeConverter(theProgramType).ToString();
-                MessageBox.Show(String.Format(MSGStrings.GetTranslation(MessageID.INVALID_SOFTWARE_PROTECTION_DEVICE_SWITCHING_TO_PLATINUM_DEMO), ProductName),
+                MessageBox.Show(String.Format(MSGStrings.GetTranslation(MessageID.MSGEASYLABELSWITCHINGTODEMOMODE), ProductName),
                                 ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ChangeTypeAndCallDelegate(ProgramType.PlatinumDemo);
             }

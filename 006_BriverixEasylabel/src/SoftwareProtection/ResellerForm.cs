@@ -48,24 +48,24 @@ namespace Briverix.Easylabel.SoftwareProtection
 
 			// Captions come from the translation table and overwrite the English texts set in
 			// InitializeComponent, so this must run after it.
-			Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.ReseversionWindowText);
-			descriptionTextBox.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.ReseversionDescription);
-			okButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.PraOK);
-			multiUserRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MultiUser);
-			platinumRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.Platinum);
-            goldRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.Gold);
-            silverRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.Silver);
-			terminalServerRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.TerminalServer);
-			printOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.PrintOnly);
-			platinumDemoRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.PlatinumDemo);
-			briverixStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.BriverixStart);
-			tradexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.TradexStart);
-			tradexStartApolloOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.TradexStartApolloOnly);
-			tradexStartFargoOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.TradexStartFargoOnly);
-			tradexStartTSCOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.TradexStartTSCOnly);
-			godexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.GodexStart);
-			netPrintServerRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.NetPrintServer);
-            microplexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MicroplexStart);            
+			Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGEASYLABELVERSIONSELECT);
+			descriptionTextBox.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGRESELLERSELECTIONTEXT);
+			okButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGOK);
+			multiUserRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGMULTIUSER);
+			platinumRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPLATINUM);
+            goldRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGOLD);
+            silverRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGSILVER);
+			terminalServerRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTERMINALSERVER);
+			printOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPRINTONLY);
+			platinumDemoRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGPLATINUMDEMO);
+			briverixStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTHAROSTART);
+			tradexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADEXSTART);
+			tradexStartApolloOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADEXSTARTCABONLY);
+			tradexStartFargoOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADEXSTARTDATAMAXONLY);
+			tradexStartTSCOnlyRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADEXSTARTTSCONLY);
+			godexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGODEXSTART);
+			netPrintServerRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGNETPRINTSERVER);
+            microplexStartRadioButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGMICROPLEXSTART);            
 
 			// A reseller key is offered only the general editions. The printer-brand Start
 			// editions and Net Print Server are disabled and hidden, while Briverix Start stays

@@ -111,7 +111,7 @@ namespace Briverix.Easylabel.Language
                         m_Languages[nCount] = cultureinfo.DisplayName;
                         // Module name is the file name without directory and without ".uni", e.g.
                         // "C:\x\german.uni" gives "german".
-                        moduleIndex = file.LastIndexOf('\\');
+                        moduleIndex = file.LastIndexOf(Path.DirectorySeparatorChar);
                         if (moduleIndex != -1)
                         {
                             moduleName = file.Substring(moduleIndex + 1);
@@ -290,7 +290,7 @@ namespace Briverix.Easylabel.Language
             int langID = 0xFFFF;
             int moduleIndex;
 
-            moduleIndex = helpFile.LastIndexOf('\\');
+            moduleIndex = helpFile.LastIndexOf(Path.DirectorySeparatorChar);
             if (moduleIndex != -1)
             {
                 name = helpFile.Substring(moduleIndex + 1);

@@ -6,7 +6,7 @@ namespace Briverix.Easylabel.Language
 	/// Holds the message ID enum. Callers name an ID as MessageStrings.MessageID followed by the
 	/// member name.
 	/// </summary>
-	public class MessageStrings
+	public partial class MessageStrings
 	{
 		/// <summary>
 		/// Every member after the first takes its number from its position, so the position of a

@@ -4,7 +4,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 	using System.Collections.Generic;
 	using System.Windows.Forms;
-	using MultiLanguage;
 
 	#endregion
 

@@ -8,6 +8,7 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 	public enum WKBERRORTYPE
 	{
 		NO_ERROR							= 0x00000000,
+		WB_ERROR_OK							= 0x00000000,
 		ERROR_INVALID_HANDLE                = 0x00000001,
 		ERROR_NO_MORE_HANDLES               = 0x00000002,
 		ERROR_INVALID_PORT                  = 0x00000003,
