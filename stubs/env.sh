@@ -16,8 +16,9 @@ if [ ! "$STUBS/build/libWkWin64.so" -nt "$STUBS/native/wibukey.c" ]; then
 fi
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:99
-    if [ ! -e /tmp/.X11-unix/X99 ]; then
-        (Xvfb :99 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &)
+    if ! pgrep -f "Xvfb :99" >/dev/null; then
+        rm -f /tmp/.X99-lock /tmp/.X11-unix/X99
+        (setsid Xvfb :99 -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 &)
         sleep 1
     fi
 fi
