@@ -10,6 +10,24 @@ namespace ELABELINFOLib
     [ComImport]
     public class ELabelInfoClass : _DELabelInfo, ELabelInfo, _DELabelInfoEvents_Event
     {
+        [DispId(1)]
+        public virtual extern string FormatName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(2)]
+        public virtual extern int FieldCount
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(3)]
+        public virtual extern ELabelField get_Field(int Index);
+
 
         /// <summary>
         /// -552 is the standard ActiveX about-box dispatch id; the body lives in the control, so

@@ -10,6 +10,24 @@ namespace ELABELINFOLib
     [ComImport]
     public interface _DELabelInfo
     {
+        [DispId(1)]
+        string FormatName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(2)]
+        int FieldCount
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(3)]
+        ELabelField get_Field(int Index);
+
 
         /// <summary>
         /// Dispatch-only interface: calls bind by DispId, so -552 must match the control's

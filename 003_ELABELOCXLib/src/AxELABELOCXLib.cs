@@ -43,12 +43,10 @@ namespace ELABELOCXLib
         }
 
         /// <summary>
-        /// Runs the finalizer's cleanup now, then suppresses the finalizer so it does not run a
-        /// second time.
+        /// Suppresses finalization; the provider has no finalizer cleanup of its own to run.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
 
@@ -134,7 +132,6 @@ namespace ELABELOCXLib
 
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize(this);
         }
 
@@ -378,12 +375,10 @@ namespace ELABELOCXLib
         public _DELabelBatchEvents_EventProvider(object RCWObject) => this.m_ConnectionPointContainer = (IConnectionPointContainer)RCWObject;
 
         /// <summary>
-        /// Runs the finalizer's cleanup now, then suppresses the finalizer so it does not run a
-        /// second time.
+        /// Suppresses finalization; the provider has no finalizer cleanup of its own to run.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
             GC.SuppressFinalize((object)this);
         }
     }
@@ -457,6 +452,59 @@ namespace ELABELOCXLib
     [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
     public interface _DELabelBatch
     {
+        [DispId(1)]
+        string FormatName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(2)]
+        bool IgnoreFieldError
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(3)]
+        int BatchSize
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(4)]
+        int Batches
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(5)]
+        string PrinterName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(6)]
+        string JobDescription
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(7)]
+        void set_Field(string FieldName, string Value);
+
+        [DispId(8)]
+        int LastJobNumber
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(15)]
         void CreateJob(bool bfMonitorEvents);
@@ -520,6 +568,59 @@ namespace ELABELOCXLib
     [ClassInterface(ClassInterfaceType.None)]
     public class ELabelBatchClass : _DELabelBatch, ELabelBatch, _DELabelBatchEvents_Event
     {
+        [DispId(1)]
+        public virtual extern string FormatName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(2)]
+        public virtual extern bool IgnoreFieldError
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(3)]
+        public virtual extern int BatchSize
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(4)]
+        public virtual extern int Batches
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(5)]
+        public virtual extern string PrinterName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(6)]
+        public virtual extern string JobDescription
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(7)]
+        public virtual extern void set_Field(string FieldName, string Value);
+
+        [DispId(8)]
+        public virtual extern int LastJobNumber
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
         /// <summary>
         /// Same DispIds as on _DELabelBatch; a change on one side alone breaks the binding.
         /// </summary>
@@ -560,6 +661,27 @@ namespace ELABELOCXLib
     [ClassInterface(ClassInterfaceType.None)]
     public class ELabelPrinterClass : _DELabelPrinter, ELabelPrinter, _DELabelPrinterEvents_Event
     {
+        [DispId(1)]
+        public virtual extern short Count
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [DispId(2)]
+        public virtual extern short PrinterIndex
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(3)]
+        public virtual extern string PrinterName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(10)]
         public virtual extern void Clear();

@@ -15,6 +15,27 @@ namespace ELABELOCXLib
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DELabelPrinter
     {
+        [DispId(1)]
+        short Count
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
+        [DispId(2)]
+        short PrinterIndex
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+
+        [DispId(3)]
+        string PrinterName
+        {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+        }
+
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(10)]
         void Clear();

@@ -180,7 +180,8 @@ namespace Briverix.XML.Configuration
 				deleteXMLFiles = ((int)theKey.GetValue(deleteXMLFilesKey) == 1);
 				monitoredPath = (string)theKey.GetValue(monitoredPathKey);
 				monitoredPort = (int)theKey.GetValue(monitoredPortKey);
-				printers = (string[])theKey.GetValue(printersKey);
+				// An empty name of the multi-string value can read back as null (Mono's registry).
+				printers = Array.ConvertAll((string[])theKey.GetValue(printersKey), name => name ?? "");
 				timeout = (int)theKey.GetValue(timeoutKey);
 				// A missing value here reads as 0, meaning false.
 				isPortMonitored = ((int)theKey.GetValue(isPortMonitoredKey, 0) == 1);

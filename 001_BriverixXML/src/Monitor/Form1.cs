@@ -9,11 +9,9 @@ using System.IO;
 using System.Timers;
 using Briverix.Easylabel.Language;
 using Briverix.Easylabel.Initialize;
-using Briverix.Easylabel.Library;
 using Briverix.Easylabel.Features;
 using Briverix.Easylabel.CSharpLibrary;
 using Briverix.XML.Configuration;
-using Briverix.XML.Utility;
 using Briverix.XML.MonitorSetup;
 
 using ELABELOCXLib;
@@ -90,10 +88,10 @@ namespace Briverix.XML.Monitor
 			
 			// clear the file system watcher to make sure that it doesn't start monitoring a directory
 			this.easyXMLFileSystemWatcher.Path = null;
-			// The port watcher takes the watcher path as it is now, which is null;
-			// SetXMLPortWatcher passes the real path after setup finishes.
+			// The port watcher writes into the configured monitored folder; SetXMLPortWatcher
+			// passes the new path after setup finishes.
 			this.myPortWatcher = new EasyXMLPortWatcher(myConfig.MonitoredPort, myConfig.IsPortMonitored,
-				this.easyXMLFileSystemWatcher.Path, myConfig.Timeout, eventLog1);
+				myConfig.MonitoredPath, myConfig.Timeout, eventLog1);
 			this.printersListBox.Items.Clear();
 			
 			UpdateProperties();

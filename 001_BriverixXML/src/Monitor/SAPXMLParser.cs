@@ -116,7 +116,7 @@ namespace Briverix.XML.Monitor
                                 // Mark that this when printed field exists
                                 whenPrintedFieldsFound[loc] = true;
                                 // Store field data
-                                Briverix.Easylabel.CSharpLibrary.EasylabelVariableNames theRenamer = new Briverix.Easylabel.CSharpLibrary.EasylabelVariableNames();
+                                Briverix.XML.Monitor.EasylabelVariableNames theRenamer = new Briverix.XML.Monitor.EasylabelVariableNames();
                                 // The stored name is the format's own field name, remapped, not
                                 // the attribute text.
                                 whenPrintedField.whenPrintedFieldName = theRenamer.RemapVariableName(whenPrintedNames[loc].ToString());
@@ -193,7 +193,7 @@ namespace Briverix.XML.Monitor
             b = b.Replace('-', '_');
             a = a.Replace('.', '_');
             b = b.Replace('.', '_');
-            Briverix.Easylabel.CSharpLibrary.EasylabelVariableNames theRenamer = new Briverix.Easylabel.CSharpLibrary.EasylabelVariableNames();
+            Briverix.XML.Monitor.EasylabelVariableNames theRenamer = new Briverix.XML.Monitor.EasylabelVariableNames();
             a = theRenamer.RemapVariableName(a);
             b = theRenamer.RemapVariableName(b);
             return a.CompareTo(b);

@@ -1,0 +1,94 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Briverix.Easylabel.Initialize;
+using Briverix.XML.Configuration;
+using Briverix.XML.Monitor;
+
+/// <summary>
+/// A monitored folder holding label.dtd and a format file (fields NAME and PRICE), the monitor's
+/// settings pointing at it, and the XML Monitor's window running on it.
+/// </summary>
+public class Monitor : IDisposable
+{
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "monitored-" + Guid.NewGuid().ToString("N"));
+    public readonly string Format;
+    public Form1 Form;
+    private int logStart;
+
+    public static readonly string Spool = Environment.GetEnvironmentVariable("LABEL_SPOOL");
+
+    public Monitor(string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100)
+    {
+        StartUp.StartEasy();
+        SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
+        Directory.CreateDirectory(Folder);
+        File.Copy(Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "label.dtd"), Path.Combine(Folder, "label.dtd"));
+        Format = Path.Combine(Folder, "shelf.lbl");
+        File.WriteAllText(Format, "NAME\nPRICE\n");
+        EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
+        config.MonitoredPath = Folder;
+        config.Printers = printers;
+        config.DeleteXMLFiles = true;
+        config.AreFieldErrorsIgnored = ignoreFieldErrors;
+        config.IsPortMonitored = portMonitored;
+        config.MonitoredPort = port;
+        config.Timeout = 300;
+        config.Write();
+        logStart = Log.Entries.Count;
+        Form = new Form1();
+        IntPtr handle = Form.Handle;
+    }
+
+    public static EventLog Log
+    {
+        get { return new EventLog("EASYLABEL"); }
+    }
+
+    /// <summary>The event log entries written since the monitor started.</summary>
+    public string[] NewLogEntries()
+    {
+        return Log.Entries.Cast<EventLogEntry>().Skip(logStart).Select(e => e.Message).ToArray();
+    }
+
+    /// <summary>Pumps the window's messages until the condition holds or ten seconds pass.</summary>
+    public static bool WaitFor(Func<bool> condition)
+    {
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (!condition() && DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+        return condition();
+    }
+
+    /// <summary>Writes an XML file into the monitored folder and waits until the monitor has taken it.</summary>
+    public void Drop(string xml)
+    {
+        string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(file, xml);
+        WaitFor(() => !File.Exists(file));
+    }
+
+    public static string[] Jobs(string printer)
+    {
+        string folder = Path.Combine(Spool, printer);
+        return Directory.Exists(folder) ? Directory.GetFiles(folder, "job*.txt") : new string[0];
+    }
+
+    public static object Field(object owner, string name)
+    {
+        return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    public void Dispose()
+    {
+        ((FileSystemWatcher)Field(Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents = false;
+        Form.Dispose();
+    }
+}
