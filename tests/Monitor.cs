@@ -81,7 +81,7 @@ public class Monitor : IDisposable
         return Directory.Exists(folder) ? Directory.GetFiles(folder, "job*.txt") : new string[0];
     }
 
-    public static object Field(object owner, string name)
+    internal static object Field(object owner, string name)
     {
         return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }

@@ -158,17 +158,7 @@ namespace Briverix.XML.Configuration
             // Read configuration
             Read();
         }
-		
-		/// <summary>
-		/// Releases the registry handle when the object is finalized.
-		/// </summary>
-		~EasylabelXMLConfiguration()
-		{
-			if (theKey != null)
-			{
-				theKey.Close();
-			}
-		}
+
 		#endregion
 
 		#region Utility Methods

@@ -427,8 +427,9 @@ namespace Briverix.XML.Monitor
 		#region building the system tray controls
 		private void myNotifyIcon_DoubleClick(object sender, System.EventArgs e)
 		{
-			this.Show();
+			// Restored before it is shown: shown while still minimized, Form1_Resize hides it again.
 			this.WindowState = FormWindowState.Normal;
+			this.Show();
 		}
 
 		private void exitMenuItem_Click(object sender, System.EventArgs e)
