@@ -14,6 +14,9 @@ mkdir -p "$STUBS/build/eventlog" "$LABEL_SPOOL"
 if [ ! "$STUBS/build/libWkWin64.so" -nt "$STUBS/native/wibukey.c" ]; then
     gcc -shared -fPIC -O2 -o "$STUBS/build/libWkWin64.so" "$STUBS/native/wibukey.c"
 fi
+# Windows names a process after its program file, and the XML Monitor looks for itself by that
+# name: its launcher is a copy of the Mono runtime carrying the program's name.
+[ -x "$STUBS/build/EASYLABEL XML Monitor" ] || cp "$(readlink -f "$(command -v mono)")" "$STUBS/build/EASYLABEL XML Monitor"
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:99
     if ! pgrep -f "Xvfb :99" >/dev/null; then
@@ -22,3 +25,9 @@ if [ -z "${DISPLAY:-}" ]; then
         sleep 1
     fi
 fi
+# Runs a command in a network namespace of its own with only loopback in it, under the host name
+# localhost: the XML Monitor's port listener binds the host name's first address, which is then
+# 127.0.0.1, and no traffic can reach another address.
+on_loopback() {
+    unshare --net --uts sh -c 'ip link set lo up && hostname localhost && exec "$@"' sh "$@"
+}

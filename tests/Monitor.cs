@@ -22,7 +22,7 @@ public class Monitor : IDisposable
 
     public static readonly string Spool = Environment.GetEnvironmentVariable("LABEL_SPOOL");
 
-    public Monitor(string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100)
+    public Monitor(string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true)
     {
         StartUp.StartEasy();
         SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
@@ -33,7 +33,7 @@ public class Monitor : IDisposable
         EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
         config.MonitoredPath = Folder;
         config.Printers = printers;
-        config.DeleteXMLFiles = true;
+        config.DeleteXMLFiles = deleteFiles;
         config.AreFieldErrorsIgnored = ignoreFieldErrors;
         config.IsPortMonitored = portMonitored;
         config.MonitoredPort = port;
@@ -68,11 +68,13 @@ public class Monitor : IDisposable
     }
 
     /// <summary>Writes an XML file into the monitored folder and waits until the monitor has taken it.</summary>
-    public void Drop(string xml)
+    public string Drop(string xml)
     {
         string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".xml");
+        int entries = NewLogEntries().Length;
         File.WriteAllText(file, xml);
-        WaitFor(() => !File.Exists(file));
+        WaitFor(() => !File.Exists(file) || NewLogEntries().Length > entries + 1);
+        return file;
     }
 
     public static string[] Jobs(string printer)
@@ -89,6 +91,7 @@ public class Monitor : IDisposable
     public void Dispose()
     {
         ((FileSystemWatcher)Field(Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents = false;
+        ((EasyXMLPortWatcher)Field(Form, "myPortWatcher")).SetXMLPortWatcher(0, false, Folder, 300);
         Form.Dispose();
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Threading;
 using System.Windows.Forms;
 using Briverix.XML.Configuration;
 using Briverix.XML.Gui.Wizard;
@@ -70,5 +72,133 @@ public class MonitorTests
             Assert.Equal("Timeout: 450", Control<Label>(monitor.Form, "timeoutLabel").Text);
             Assert.Equal(new[] { "LABEL2" }, Control<ListBox>(monitor.Form, "printersListBox").Items.Cast<string>().ToArray());
         }
+    }
+}
+
+public class MonitorJobTests
+{
+    const string Label = "<?xml version=\"1.0\"?>\n<labels _FORMAT=\"{0}\" _QUANTITY=\"1\" _PRINTERNAME=\"{1}\">\n" +
+        "<label><variable name=\"NAME\">Apple</variable></label>\n</labels>\n";
+
+    [Fact]
+    public void PropertiesWindowShowsTheSettings()
+    {
+        using (Monitor monitor = new Monitor(new[] { "LABEL1", "LABEL2" }, ignoreFieldErrors: false))
+        {
+            ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "propertiesMenuItem")).PerformClick();
+            Assert.True(monitor.Form.Visible);
+            Assert.Equal("Monitored Path: " + monitor.Folder, ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "monitoredPathLabel")).Text);
+            Assert.Equal("Monitored Port: None", ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "monitoredPortLabel")).Text);
+            Assert.Equal("Timeout: 300", ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "timeoutLabel")).Text);
+            Assert.Equal(2, ((System.Windows.Forms.ListBox)Monitor.Field(monitor.Form, "printersListBox")).Items.Count);
+            Assert.True(((System.Windows.Forms.CheckBox)Monitor.Field(monitor.Form, "deleteXMLFilesCheckBox")).Checked);
+            Assert.False(((System.Windows.Forms.CheckBox)Monitor.Field(monitor.Form, "ignoreFieldNameErrorsCheckbox")).Checked);
+
+            ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "aboutMenuItem")).PerformClick();
+            System.Windows.Forms.Form about = System.Windows.Forms.Application.OpenForms.OfType<Briverix.XML.Monitor.AboutForm>().Single();
+            about.Close();
+        }
+    }
+
+    [Fact]
+    public void OnlyTheDesignatedPrintersPrintAndKeptFilesStay()
+    {
+        using (Monitor monitor = new Monitor(new[] { "LABEL2", "LABEL1" }, deleteFiles: false))
+        {
+            int label1 = Monitor.Jobs("LABEL1").Length, label2 = Monitor.Jobs("LABEL2").Length;
+            string file = monitor.Drop(string.Format(Label, monitor.Format, "LABEL1"));
+            Assert.True(Monitor.WaitFor(() => monitor.NewLogEntries().Any(m => m.StartsWith("The selected printer: LABEL1 was not found"))));
+            Assert.True(File.Exists(file));
+            monitor.Drop(string.Format(Label, monitor.Format, "label2"));
+            Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL2").Length == label2 + 1));
+            Assert.Equal(label1, Monitor.Jobs("LABEL1").Length);
+        }
+    }
+
+    [Fact]
+    public void DataSentToThePortIsPrinted()
+    {
+        int port = new Random().Next(20000, 30000);
+        using (Monitor monitor = new Monitor(new[] { "LABEL1" }, portMonitored: true, port: port))
+        {
+            int before = Monitor.Jobs("LABEL1").Length;
+            using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+            {
+                StreamReader replies = new StreamReader(client.GetStream());
+                Assert.StartsWith("Connected to EASYLABEL XML service", replies.ReadLine());
+                byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Format(Label, monitor.Format, "LABEL1"));
+                client.GetStream().Write(data, 0, data.Length);
+                while (!replies.ReadLine().StartsWith("Receiving file."))
+                {
+                }
+            }
+            Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
+        }
+    }
+
+    [Fact]
+    public void ShowEventViewerStartsTheEventViewer()
+    {
+        string bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(bin);
+        string viewer = Path.Combine(bin, "eventvwr.msc");
+        File.WriteAllText(viewer, "#!/bin/sh\ntouch \"" + bin + "/started\"\n");
+        Process.Start("chmod", "+x \"" + viewer + "\"").WaitForExit();
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+        try
+        {
+            using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
+            {
+                ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "propertiesMenuItem")).PerformClick();
+                WizardTests.Click(monitor.Form, "Show Event Viewer");
+                Assert.True(Monitor.WaitFor(() => File.Exists(Path.Combine(bin, "started"))));
+            }
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+    }
+
+    [Fact]
+    public void ExitEndsTheMonitor()
+    {
+        using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
+        {
+            System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 200 };
+            exit.Tick += (s, e) => { exit.Stop(); ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "exitMenuItem")).PerformClick(); };
+            exit.Start();
+            System.Windows.Forms.Application.Run(monitor.Form);
+            Assert.True(monitor.Form.IsDisposed);
+        }
+    }
+
+    [Fact]
+    public void ASecondStartExitsAtOnce()
+    {
+        string launcher = Path.Combine(Path.GetDirectoryName(Monitor.Spool), "EASYLABEL XML Monitor");
+        string program = Path.Combine(EasylabelAppPath(), "EASYLABEL XML Monitor.exe");
+        using (Process first = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
+        {
+            try
+            {
+                Thread.Sleep(3000);
+                Assert.False(first.HasExited);
+                using (Process second = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
+                {
+                    Assert.True(second.WaitForExit(5000));
+                }
+            }
+            finally
+            {
+                first.Kill();
+            }
+        }
+    }
+
+    static string EasylabelAppPath()
+    {
+        return Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath();
     }
 }

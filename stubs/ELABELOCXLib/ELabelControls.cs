@@ -1,6 +1,6 @@
 // Stand-in for the label engine's ELabelBatch and ELabelPrinter ActiveX controls (COM does not
-// exist under Mono). A printer is a folder under the spool folder that LABEL_SPOOL names; a format
-// is a plain text file listing its variable field names, one per line. CreateJob writes the job
+// exist under Mono). A printer is a folder under the spool folder that LABEL_SPOOL names (its name
+// matched ignoring case); a format is a plain text file listing its variable field names, one per line. CreateJob writes the job
 // into the printer's folder and sets LastJobNumber to its number, or to the engine's error codes
 // -1 (format not found), -4 (undefined field name) and -6 (printer not found).
 using System;
@@ -88,7 +88,7 @@ namespace ELABELOCXLib
             List<KeyValuePair<string, string>> jobFields = fields;
             fields = new List<KeyValuePair<string, string>>();
             string[] formatFields = ELABELINFOLib.ELabelInfoClass.ReadFieldNames(formatName);
-            string printerFolder = Path.Combine(ELabelPrinterClass.Spool, printerName);
+            string printer = ELabelPrinterClass.Printers.FirstOrDefault(name => string.Equals(name, printerName, StringComparison.OrdinalIgnoreCase));
             if (formatFields == null)
             {
                 lastJobNumber = FormatNotFound;
@@ -99,15 +99,16 @@ namespace ELABELOCXLib
                 lastJobNumber = UndefinedName;
                 return;
             }
-            if (printerName == "" || !ELabelPrinterClass.Printers.Contains(printerName))
+            if (printer == null)
             {
                 lastJobNumber = PrinterNotFound;
                 return;
             }
+            string printerFolder = Path.Combine(ELabelPrinterClass.Spool, printer);
             int jobNumber = Directory.GetFiles(printerFolder, "job*.txt").Length + 1;
             StringBuilder job = new StringBuilder();
             job.AppendLine("Format: " + formatName);
-            job.AppendLine("Printer: " + printerName);
+            job.AppendLine("Printer: " + printer);
             job.AppendLine("Job: " + jobDescription);
             job.AppendLine("Labels: " + batches + " x " + batchSize);
             foreach (KeyValuePair<string, string> field in jobFields)

@@ -437,6 +437,8 @@ namespace Briverix.XML.Monitor
 			// The icon is hidden first so it is not left behind in the tray after the message loop
 			// ends.
 			this.myNotifyIcon.Visible = false;
+			// Application.Exit raises OnClosing, which cancels every close but a pending one.
+			this.endSessionPending = true;
 			System.Windows.Forms.Application.Exit();
 		}
 		private void aboutMenuItem_Click(object sender, System.EventArgs e)
