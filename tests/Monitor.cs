@@ -39,7 +39,7 @@ public class Monitor : IDisposable
         config.MonitoredPort = port;
         config.Timeout = 300;
         config.Write();
-        logStart = Log.Entries.Count;
+        logStart = LogCount();
         Form = new Form1();
         IntPtr handle = Form.Handle;
     }
@@ -47,6 +47,12 @@ public class Monitor : IDisposable
     public static EventLog Log
     {
         get { return new EventLog("EASYLABEL"); }
+    }
+
+    /// <summary>The number of entries in the monitor's event log, which exists from its first entry.</summary>
+    public static int LogCount()
+    {
+        return EventLog.Exists("EASYLABEL") ? Log.Entries.Count : 0;
     }
 
     /// <summary>The event log entries written since the monitor started.</summary>

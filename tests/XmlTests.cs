@@ -68,7 +68,7 @@ public class XmlTests
         Assert.Single(fromOracle.formats);
 
         EventLog log = new EventLog("EASYLABEL", ".", "EASYLABEL XML Monitor");
-        int entries = log.Entries.Count;
+        int entries = Monitor.LogCount();
         EasyXMLCommandExtractor noDtd = new EasyXMLCommandExtractor(Write(oracle, withDtd: false), log, new ELabelInfoClass());
         Assert.Empty(noDtd.formats);
         Assert.StartsWith("Label.DTD does not exist", log.Entries[entries].Message);
