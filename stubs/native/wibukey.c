@@ -2,9 +2,11 @@
  * Stand-in for the WibuKey runtime library (the dongle's native API), built by stubs/env.sh as
  * libWkWin64.so. It exports only the functions the programs reach. It finds no key: a local
  * session succeeds and lists no ports and no boxes; network access (the licence server) always
- * fails with ERROR_SERVER_NOT_FOUND. The control panel only reports the pages asked for.
+ * fails with ERROR_SERVER_NOT_FOUND. The control panel only reports the pages asked for, on
+ * standard output and, when WIBUKEY_CPL_LOG names a file, in that file.
  */
 #include <stdio.h>
+#include <stdlib.h>
 #include <string.h>
 #include <stdint.h>
 
@@ -113,7 +115,13 @@ int WkbClose2(int hwkbe)
 
 int WkbShowControlPanel(uint32_t pages, int startPage)
 {
+    const char *log = getenv("WIBUKEY_CPL_LOG");
+    FILE *report = log ? fopen(log, "a") : NULL;
     printf("WibuKey control panel: pages 0x%08x, start page %d\n", pages, startPage);
     fflush(stdout);
+    if (report) {
+        fprintf(report, "WibuKey control panel: pages 0x%08x, start page %d\n", pages, startPage);
+        fclose(report);
+    }
     return succeed(1);
 }
