@@ -11,9 +11,11 @@ export PATH="$STUBS/bin:$PATH"
 export LD_LIBRARY_PATH="$STUBS/build${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export MONO_PATH="$STUBS/build${MONO_PATH:+:$MONO_PATH}"
 mkdir -p "$STUBS/build/eventlog" "$LABEL_SPOOL"
-if [ ! "$STUBS/build/libWkWin64.so" -nt "$STUBS/native/wibukey.c" ]; then
-    gcc -shared -fPIC -O2 -o "$STUBS/build/libWkWin64.so" "$STUBS/native/wibukey.c"
-fi
+for native in wibukey:libWkWin64 user32:libuser32stub; do
+    if [ ! "$STUBS/build/${native#*:}.so" -nt "$STUBS/native/${native%:*}.c" ]; then
+        gcc -shared -fPIC -O2 -o "$STUBS/build/${native#*:}.so" "$STUBS/native/${native%:*}.c"
+    fi
+done
 # Windows names a process after its program file, and the XML Monitor looks for itself by that
 # name: its launcher is a copy of the Mono runtime carrying the program's name.
 [ -x "$STUBS/build/EASYLABEL XML Monitor" ] || cp "$(readlink -f "$(command -v mono)")" "$STUBS/build/EASYLABEL XML Monitor"

@@ -2,13 +2,19 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
+using FeatureTheater;
+using ProgramTypeInBridge = Briverix.Easylabel.CSharpLibrary.ProgramType;
+using PrinterDriversTypeInBridge = Briverix.Easylabel.CSharpLibrary.PrinterDriversType;
+using UserInterfaceLanguageTypeInBridge = Briverix.Easylabel.CSharpLibrary.UserInterfaceLanguageType;
+using FieldSourceTypeInBridge = Briverix.Easylabel.CSharpLibrary.FieldSourceType;
+using CompanyContactInformationTypeInBridge = Briverix.Easylabel.CSharpLibrary.CompanyContactInformationType;
 
 /// <summary>
 /// Entry points called from native code. Every query first makes sure the shared feature object in
 /// GlobalObjects exists. If it does not, the query builds the object with the lazy default, so call
 /// order does not matter to the native side.
 /// </summary>
-internal unsafe class Module1
+internal unsafe partial class Module1
 {
     [DllImport("msvcrt.dll", EntryPoint = "wcscpy_s", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
@@ -30,15 +36,10 @@ internal unsafe class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, SByte* p4, int p5, SByte* p6, int* p7);
 
-    [DllImport("", EntryPoint = "TGetMsgW", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("easy.exe", EntryPoint = "TGetMsgW", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     public static extern char* TGetMsgW(tlangfile_tag* p0, uint p1);
-
-    [DllImport("", EntryPoint = "gm", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public static extern SByte* gm(uint p0);
 
     /// <summary>
     /// Sets up the shared feature object from integer flags sent by native code. Only the exact
