@@ -1,6 +1,6 @@
 # Stand-in for an installed Windows machine (source this file): points Mono's registry, event
 # log, path mapping and the native and managed stand-ins in stubs/ at this checkout, builds the
-# WibuKey runtime stand-in when needed and starts Xvfb when no display is set.
+# native stand-ins when needed and starts Xvfb when no display is set.
 STUBS="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 export APP_ROOT="$(dirname "$STUBS")"
 export MONO_REGISTRY_PATH="$STUBS/build/registry"

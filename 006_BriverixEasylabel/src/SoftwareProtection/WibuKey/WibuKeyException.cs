@@ -9,19 +9,15 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 	{
 		public WKBERRORTYPE ErrCode;
 		public string sErrorText;
-		public HWKBENTRY hwkbe;
-		public HWKBSYSTEM hwkbsys;
 
 		public WibuKeyException(HWKBENTRY entry, HWKBSYSTEM system, API api)
-			: this(entry, system, (api ?? new API()).WkbGetError())
+			: this((api ?? new API()).WkbGetError())
 		{
 		}
 
-		private WibuKeyException(HWKBENTRY entry, HWKBSYSTEM system, WKBERRORTYPE error)
+		private WibuKeyException(WKBERRORTYPE error)
 			: base("WIBUKEY error " + (int)error + ": " + error)
 		{
-			hwkbe = entry;
-			hwkbsys = system;
 			ErrCode = error;
 			sErrorText = error.ToString();
 		}
