@@ -58,7 +58,7 @@ public class Monitor : IDisposable
     /// <summary>The event log entries written since the monitor started.</summary>
     public string[] NewLogEntries()
     {
-        return Log.Entries.Cast<EventLogEntry>().Skip(logStart).Select(e => e.Message).ToArray();
+        return (LogCount() == 0) ? new string[0] : Log.Entries.Cast<EventLogEntry>().Skip(logStart).Select(e => e.Message).ToArray();
     }
 
     /// <summary>Pumps the window's messages until the condition holds or ten seconds pass.</summary>
