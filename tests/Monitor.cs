@@ -30,8 +30,16 @@ public class Monitor : IDisposable
         File.Copy(Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "label.dtd"), Path.Combine(Folder, "label.dtd"));
         Format = Path.Combine(Folder, "shelf.lbl");
         File.WriteAllText(Format, "NAME\nPRICE\n");
+        Configure(Folder, printers, ignoreFieldErrors, portMonitored, port, deleteFiles);
+        logStart = LogCount();
+        Form = new Form1();
+        IntPtr handle = Form.Handle;
+    }
+
+    public static void Configure(string folder, string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true)
+    {
         EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
-        config.MonitoredPath = Folder;
+        config.MonitoredPath = folder;
         config.Printers = printers;
         config.DeleteXMLFiles = deleteFiles;
         config.AreFieldErrorsIgnored = ignoreFieldErrors;
@@ -39,9 +47,6 @@ public class Monitor : IDisposable
         config.MonitoredPort = port;
         config.Timeout = 300;
         config.Write();
-        logStart = LogCount();
-        Form = new Form1();
-        IntPtr handle = Form.Handle;
     }
 
     public static EventLog Log

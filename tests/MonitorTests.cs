@@ -179,12 +179,15 @@ public class MonitorJobTests
     {
         string launcher = Path.Combine(Path.GetDirectoryName(Monitor.Spool), "EASYLABEL XML Monitor");
         string program = Path.Combine(EasylabelAppPath(), "EASYLABEL XML Monitor.exe");
-        using (Process first = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
+        Monitor.Configure(Path.GetTempPath(), new[] { "LABEL1" });
+        // Mono writes the registry to disk later; the other processes read it from there.
+        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Briverix\\XML Monitor").Flush();
+        using (Process first = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false, RedirectStandardError = true }))
         {
             try
             {
                 Thread.Sleep(3000);
-                Assert.False(first.HasExited);
+                Assert.False(first.HasExited, first.HasExited ? first.StandardError.ReadToEnd() : "");
                 using (Process second = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
                 {
                     Assert.True(second.WaitForExit(5000));
@@ -192,7 +195,8 @@ public class MonitorJobTests
             }
             finally
             {
-                first.Kill();
+                if (!first.HasExited)
+                    first.Kill();
             }
         }
     }
