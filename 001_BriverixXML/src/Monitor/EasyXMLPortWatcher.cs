@@ -93,7 +93,7 @@ namespace Briverix.XML.Monitor
 				aryLocalAddr = hostEntry.AddressList;
 			}
                 
-            catch (Exception ex) {theLog.WriteEntry("Error trying to get local address {0}: " + ex.Message, EventLogEntryType.Error);}
+            catch (Exception ex) {theLog.WriteEntry("Error trying to get local address: " + ex.Message, EventLogEntryType.Error);}
 
             if (aryLocalAddr == null || aryLocalAddr.Length < 1)
             {
@@ -172,7 +172,7 @@ namespace Briverix.XML.Monitor
                 chars = client.GetReceivedData(ar);
                 if (chars.Length < 1)
                 {
-                    theLog.WriteEntry("XML Port Listener: Client {0} disconnected" + client.Sock.RemoteEndPoint);
+                    theLog.WriteEntry("XML Port Listener: Client " + client.Sock.RemoteEndPoint + " disconnected");
                     client.Sock.Close ();
                     m_aryClients.Remove (client);
                     if (myWriter!=null)
