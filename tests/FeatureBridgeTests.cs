@@ -151,7 +151,7 @@ public unsafe class FeatureBridgeTests
         }
         finally
         {
-            SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
+            UserSettings.Restore();
         }
     }
 }

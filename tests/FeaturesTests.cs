@@ -21,7 +21,7 @@ public class FeaturesTests
         }
         finally
         {
-            SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
+            UserSettings.Restore();
         }
     }
 

@@ -48,15 +48,15 @@ public class LabelEngineTests
     }
 
     [Theory]
-    [InlineData("missing.lbl", "LABEL1", "NAME", "LABEL1", -1)]
-    [InlineData("shelf.lbl", "LABEL1", "COLOUR", "LABEL1", -4)]
-    [InlineData("shelf.lbl", "GHOST", "NAME", "GHOST", -6)]
-    public void EngineErrorCodesAreReported(string format, string printer, string field, string designated, int code)
+    [InlineData("missing.lbl", "LABEL1", "NAME", "LABEL1", -1, "Format file not found.")]
+    [InlineData("shelf.lbl", "LABEL1", "COLOUR", "LABEL1", -4, "Undefined name.")]
+    [InlineData("shelf.lbl", "GHOST", "NAME", "GHOST", -6, "Can’t find printer.")]
+    public void EngineErrorCodesAreReported(string format, string printer, string field, string designated, int code, string message)
     {
         using (Monitor monitor = new Monitor(new[] { designated }, ignoreFieldErrors: false))
         {
             monitor.Drop(string.Format(Label, Path.Combine(monitor.Folder, format), printer, field));
-            Assert.True(Monitor.WaitFor(() => monitor.NewLogEntries().Any(m => m.StartsWith("EASYLABEL error number: " + code + "\n"))));
+            Assert.True(Monitor.WaitFor(() => monitor.NewLogEntries().Any(m => m.StartsWith("EASYLABEL error number: " + code + "\nEASYLABEL error message: " + message + " "))));
         }
     }
 }

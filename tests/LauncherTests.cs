@@ -15,7 +15,7 @@ public class LauncherTests
             Assert.Equal("Software Key Settings", launcher.Text);
             Assert.Equal(new[] { "Create Remote Context File", "Display Key Settings" },
                 WizardTests.All(launcher).OfType<Button>().Select(b => b.Text).OrderBy(t => t).ToArray());
-            Assert.NotNull(launcher.Icon);
+            Assert.NotSame(new Form().Icon, launcher.Icon);
         }
     }
 

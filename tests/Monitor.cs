@@ -11,7 +11,8 @@ using Briverix.XML.Monitor;
 
 /// <summary>
 /// A monitored folder holding label.dtd and a format file (fields NAME and PRICE), the monitor's
-/// settings pointing at it, and the XML Monitor's window running on it.
+/// settings pointing at it, and the XML Monitor's window running on it; Dispose puts the user's
+/// own settings back.
 /// </summary>
 public class Monitor : IDisposable
 {
@@ -38,6 +39,7 @@ public class Monitor : IDisposable
 
     public static void Configure(string folder, string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true)
     {
+        UserSettings.Keep();
         EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
         config.MonitoredPath = folder;
         config.Printers = printers;
@@ -104,5 +106,6 @@ public class Monitor : IDisposable
         ((FileSystemWatcher)Field(Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents = false;
         ((EasyXMLPortWatcher)Field(Form, "myPortWatcher")).SetXMLPortWatcher(0, false, Folder, 300);
         Form.Dispose();
+        UserSettings.Restore();
     }
 }

@@ -122,8 +122,10 @@ public class MonitorJobTests
         using (Monitor monitor = new Monitor(new[] { "LABEL1" }, portMonitored: true, port: port))
         {
             int before = Monitor.Jobs("LABEL1").Length;
+            string endPoint;
             using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
             {
+                endPoint = client.Client.LocalEndPoint.ToString();
                 StreamReader replies = new StreamReader(client.GetStream());
                 Assert.StartsWith("Connected to EASYLABEL XML service", replies.ReadLine());
                 byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Format(Label, monitor.Format, "LABEL1"));
@@ -133,6 +135,7 @@ public class MonitorJobTests
                 }
             }
             Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
+            Assert.True(Monitor.WaitFor(() => monitor.NewLogEntries().Contains("XML Port Listener: Client " + endPoint + " disconnected")));
         }
     }
 
@@ -191,12 +194,15 @@ public class MonitorJobTests
                 using (Process second = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
                 {
                     Assert.True(second.WaitForExit(5000));
+                    Assert.Equal(0, second.ExitCode);
                 }
+                Assert.False(first.HasExited);
             }
             finally
             {
                 if (!first.HasExited)
                     first.Kill();
+                UserSettings.Restore();
             }
         }
     }

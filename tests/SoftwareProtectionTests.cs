@@ -13,6 +13,7 @@ public class SoftwareProtectionTests
 
     internal static void WriteEdition(string value)
     {
+        UserSettings.Keep();
         File.WriteAllText(EditionFile,
             "<configuration><appSettings><add key=\"ProgramType\" value=\"" + value + "\"/></appSettings></configuration>");
     }
@@ -44,7 +45,7 @@ public class SoftwareProtectionTests
         }
         finally
         {
-            WriteEdition("PLATINUM DEMO");
+            UserSettings.Restore();
         }
     }
 
@@ -52,6 +53,7 @@ public class SoftwareProtectionTests
     public void MissingEditionFileIsReportedAndRunsTheDemo()
     {
         StartUp.StartEasy();
+        UserSettings.Keep();
         File.Delete(EditionFile);
         try
         {
@@ -62,7 +64,7 @@ public class SoftwareProtectionTests
         }
         finally
         {
-            WriteEdition("PLATINUM DEMO");
+            UserSettings.Restore();
         }
     }
 

@@ -86,24 +86,32 @@ public class XmlTests
     [Fact]
     public void ConfigurationWritesDefaultsOnFirstUseAndReadsBackWhatIsWritten()
     {
-        Registry.CurrentUser.DeleteSubKeyTree("Software\\Briverix\\XML Monitor", false);
-        EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
-        Assert.True(config.XMLConfigurationExists);
-        Assert.True(config.DeleteXMLFiles);
-        Assert.Equal(EasylabelAppPath.AppPath(), config.MonitoredPath);
-        Assert.Equal(9100, config.MonitoredPort);
-        Assert.Equal(600, config.Timeout);
-        Assert.Equal(new[] { "" }, config.Printers);
-        Assert.False(config.IsPortMonitored);
-        Assert.True(config.AreFieldErrorsIgnored);
+        UserSettings.Keep();
+        try
+        {
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\Briverix\\XML Monitor", false);
+            EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
+            Assert.True(config.XMLConfigurationExists);
+            Assert.True(config.DeleteXMLFiles);
+            Assert.Equal(EasylabelAppPath.AppPath(), config.MonitoredPath);
+            Assert.Equal(9100, config.MonitoredPort);
+            Assert.Equal(600, config.Timeout);
+            Assert.Equal(new[] { "" }, config.Printers);
+            Assert.False(config.IsPortMonitored);
+            Assert.True(config.AreFieldErrorsIgnored);
 
-        config.MonitoredPort = 9200;
-        config.Printers = new[] { "LABEL1", "LABEL2" };
-        config.IsPortMonitored = true;
-        config.Write();
-        EasylabelXMLConfiguration again = new EasylabelXMLConfiguration();
-        Assert.Equal(9200, again.MonitoredPort);
-        Assert.Equal(new[] { "LABEL1", "LABEL2" }, again.Printers);
-        Assert.True(again.IsPortMonitored);
+            config.MonitoredPort = 9200;
+            config.Printers = new[] { "LABEL1", "LABEL2" };
+            config.IsPortMonitored = true;
+            config.Write();
+            EasylabelXMLConfiguration again = new EasylabelXMLConfiguration();
+            Assert.Equal(9200, again.MonitoredPort);
+            Assert.Equal(new[] { "LABEL1", "LABEL2" }, again.Printers);
+            Assert.True(again.IsPortMonitored);
+        }
+        finally
+        {
+            UserSettings.Restore();
+        }
     }
 }
