@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Briverix.Easylabel.Features;
 using Briverix.Easylabel.Initialize;
+using Briverix.XML.Gui.Wizard;
 using Briverix.XML.Monitor;
 using Briverix.XML.MonitorSetup;
 using Xunit;
@@ -40,8 +41,8 @@ public class WizardTests
         {
             Assert.NotNull(((NotifyIcon)Monitor.Field(monitor.Form, "myNotifyIcon")).Icon);
             Assert.All(new Form[] { monitor.Form, about, setup }, form => Assert.NotSame(defaultIcon, form.Icon));
-            Assert.All(new[] { "infoContainer1", "header1", "header2", "printerPageHeader", "infoPage1" },
-                name => Assert.NotNull(Monitor.Field(setup, name).GetType().GetProperty("Image").GetValue(Monitor.Field(setup, name))));
+            Assert.All(new[] { "header1", "header2", "printerPageHeader" }, name => Assert.NotNull(((Header)Monitor.Field(setup, name)).Image));
+            Assert.All(new[] { "infoContainer1", "infoPage1" }, name => Assert.NotNull(((InfoContainer)Monitor.Field(setup, name)).Image));
         }
     }
 }
