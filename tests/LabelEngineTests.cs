@@ -15,7 +15,7 @@ public class LabelEngineTests
         string file = Path.Combine(folder, "sap.xml");
         File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<smartxsf>\n<form>" + Path.Combine(folder, "shelf.lbl") +
             "</form>\n<tdcopies>2</tdcopies>\n<output-device>LABEL1</output-device>\n<tdcovtitle>Shelf</tdcovtitle>\n" +
-            "<data>\n<text id=\"NAME\">Apple</text>\n<text id=\"PRICE\">1.20</text>\n<text id=\"OTHER\">x</text>\n" +
+            "<data>\n<text id=\"NAME\">Apple</text>\n<text id=\"PRICE\" lang=\"en\">1.20</text>\n<text id=\"OTHER\">x</text>\n" +
             "<text id=\"NAME\">Pear</text>\n</data>\n</smartxsf>\n");
 
         SAPXMLParser parser = new SAPXMLParser(file, new ELabelInfoClass());

@@ -23,7 +23,7 @@ public class Monitor : IDisposable
 
     public static readonly string Spool = Environment.GetEnvironmentVariable("LABEL_SPOOL");
 
-    public Monitor(string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true)
+    public Monitor(string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true, int timeout = 300)
     {
         StartUp.StartEasy();
         SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
@@ -31,13 +31,13 @@ public class Monitor : IDisposable
         File.Copy(Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "label.dtd"), Path.Combine(Folder, "label.dtd"));
         Format = Path.Combine(Folder, "shelf.lbl");
         File.WriteAllText(Format, "NAME\nPRICE\n");
-        Configure(Folder, printers, ignoreFieldErrors, portMonitored, port, deleteFiles);
+        Configure(Folder, printers, ignoreFieldErrors, portMonitored, port, deleteFiles, timeout);
         logStart = LogCount();
         Form = new Form1();
         IntPtr handle = Form.Handle;
     }
 
-    public static void Configure(string folder, string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true)
+    public static void Configure(string folder, string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true, int timeout = 300)
     {
         UserSettings.Keep();
         EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
@@ -47,7 +47,7 @@ public class Monitor : IDisposable
         config.AreFieldErrorsIgnored = ignoreFieldErrors;
         config.IsPortMonitored = portMonitored;
         config.MonitoredPort = port;
-        config.Timeout = 300;
+        config.Timeout = timeout;
         config.Write();
     }
 
@@ -68,10 +68,10 @@ public class Monitor : IDisposable
         return (LogCount() == 0) ? new string[0] : Log.Entries.Cast<EventLogEntry>().Skip(logStart).Select(e => e.Message).ToArray();
     }
 
-    /// <summary>Pumps the window's messages until the condition holds or ten seconds pass.</summary>
-    public static bool WaitFor(Func<bool> condition)
+    /// <summary>Pumps the window's messages until the condition holds or the seconds pass.</summary>
+    public static bool WaitFor(Func<bool> condition, int seconds = 10)
     {
-        DateTime end = DateTime.Now.AddSeconds(10);
+        DateTime end = DateTime.Now.AddSeconds(seconds);
         while (!condition() && DateTime.Now < end)
         {
             Application.DoEvents();

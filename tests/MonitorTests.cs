@@ -111,6 +111,8 @@ public class MonitorJobTests
             Assert.True(File.Exists(file));
             monitor.Drop(string.Format(Label, monitor.Format, "label2"));
             Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL2").Length == label2 + 1));
+            // Reading the kept file to print it does not queue it again.
+            Assert.False(Monitor.WaitFor(() => Monitor.Jobs("LABEL2").Length > label2 + 1, 2));
             Assert.Equal(label1, Monitor.Jobs("LABEL1").Length);
         }
     }
@@ -122,8 +124,13 @@ public class MonitorJobTests
         using (Monitor monitor = new Monitor(new[] { "LABEL1" }, portMonitored: true, port: port))
         {
             int before = Monitor.Jobs("LABEL1").Length;
+            int temporaryFiles = Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Length;
             string endPoint;
-            using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+            // A client that leaves before its welcome does not stop the listener.
+            System.Net.Sockets.TcpClient gone = new System.Net.Sockets.TcpClient("127.0.0.1", port);
+            gone.Client.LingerState = new System.Net.Sockets.LingerOption(true, 0);
+            gone.Close();
+            using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port) { ReceiveTimeout = 5000 })
             {
                 endPoint = client.Client.LocalEndPoint.ToString();
                 StreamReader replies = new StreamReader(client.GetStream());
@@ -136,6 +143,28 @@ public class MonitorJobTests
             }
             Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
             Assert.True(Monitor.WaitFor(() => monitor.NewLogEntries().Contains("XML Port Listener: Client " + endPoint + " disconnected")));
+            Assert.Equal(temporaryFiles, Directory.GetFiles(Path.GetTempPath(), "tmp*.tmp").Length);
+        }
+    }
+
+    [Fact]
+    public void AWatcherErrorWaitsForTheFolderWithoutBlockingTheWindow()
+    {
+        using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
+        {
+            int before = Monitor.Jobs("LABEL1").Length;
+            string away = monitor.Folder + "-away";
+            Directory.Move(monitor.Folder, away);
+            // The watcher's Error, as when a network share goes offline.
+            typeof(FileSystemWatcher).GetMethod("OnError", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Monitor.Field(monitor.Form, "easyXMLFileSystemWatcher"), new object[] { new ErrorEventArgs(new IOException()) });
+            new Thread(() => { Thread.Sleep(3000); Directory.Move(away, monitor.Folder); }).Start();
+            DateTime start = DateTime.Now;
+            System.Windows.Forms.Application.DoEvents();
+            Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(1));
+            Assert.True(Monitor.WaitFor(() => ((FileSystemWatcher)Monitor.Field(monitor.Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents));
+            monitor.Drop(string.Format(Label, monitor.Format, "LABEL1"));
+            Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
         }
     }
 
@@ -180,18 +209,14 @@ public class MonitorJobTests
     [Fact]
     public void ASecondStartExitsAtOnce()
     {
-        string launcher = Path.Combine(Path.GetDirectoryName(Monitor.Spool), "EASYLABEL XML Monitor");
-        string program = Path.Combine(EasylabelAppPath(), "EASYLABEL XML Monitor.exe");
         Monitor.Configure(Path.GetTempPath(), new[] { "LABEL1" });
-        // Mono writes the registry to disk later; the other processes read it from there.
-        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Briverix\\XML Monitor").Flush();
-        using (Process first = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false, RedirectStandardError = true }))
+        using (Process first = StartTheProgram())
         {
             try
             {
                 Thread.Sleep(3000);
                 Assert.False(first.HasExited, first.HasExited ? first.StandardError.ReadToEnd() : "");
-                using (Process second = Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false }))
+                using (Process second = StartTheProgram())
                 {
                     Assert.True(second.WaitForExit(5000));
                     Assert.Equal(0, second.ExitCode);
@@ -205,6 +230,48 @@ public class MonitorJobTests
                 UserSettings.Restore();
             }
         }
+    }
+
+    [Fact]
+    public void TheStartedProgramPrintsPortDataWithATimeoutOfZero()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(EasylabelAppPath(), "label.dtd"), Path.Combine(folder, "label.dtd"));
+        File.WriteAllText(Path.Combine(folder, "shelf.lbl"), "NAME\n");
+        int port = new Random().Next(30000, 40000), before = Monitor.Jobs("LABEL1").Length;
+        Monitor.Configure(folder, new[] { "LABEL1" }, portMonitored: true, port: port, timeout: 0);
+        using (Process monitor = StartTheProgram())
+        {
+            try
+            {
+                Thread.Sleep(3000);
+                // The client leaves as soon as it has sent the file, without waiting for a reply.
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+                {
+                    byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Format(Label, Path.Combine(folder, "shelf.lbl"), "LABEL1"));
+                    client.GetStream().Write(data, 0, data.Length);
+                }
+                Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
+                Assert.False(monitor.HasExited);
+            }
+            finally
+            {
+                if (!monitor.HasExited)
+                    monitor.Kill();
+                UserSettings.Restore();
+            }
+        }
+    }
+
+    /// <summary>Starts the XML Monitor as its own process, on the settings written last.</summary>
+    static Process StartTheProgram()
+    {
+        // Mono writes the registry to disk later; the started program reads it from there.
+        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Briverix\\XML Monitor").Flush();
+        string launcher = Path.Combine(Path.GetDirectoryName(Monitor.Spool), "EASYLABEL XML Monitor");
+        string program = Path.Combine(EasylabelAppPath(), "EASYLABEL XML Monitor.exe");
+        return Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false, RedirectStandardError = true });
     }
 
     static string EasylabelAppPath()

@@ -90,6 +90,8 @@ public class XmlTests
         try
         {
             Registry.CurrentUser.DeleteSubKeyTree("Software\\Briverix\\XML Monitor", false);
+            Assert.Equal(600, new EasylabelXMLConfiguration().Timeout);
+            Registry.CurrentUser.DeleteSubKeyTree("Software\\Briverix\\XML Monitor", false);
             EasylabelXMLConfiguration config = new EasylabelXMLConfiguration(true);
             Assert.True(config.XMLConfigurationExists);
             Assert.True(config.DeleteXMLFiles);

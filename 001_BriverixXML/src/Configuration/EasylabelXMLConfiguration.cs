@@ -179,16 +179,18 @@ namespace Briverix.XML.Configuration
 			} 
 			else
 			{
-				// Defaults are written first and then read back from the new key.
+				// Defaults are written first and then read back from the new key. When the key
+				// cannot be created, the defaults stay in memory only.
 				WriteDefaultConfiguration();
-				Read();
+				if (theKey != null)
+					Read();
 			}
 		}
 
 		public void Write()
 		{
-			// Nothing is persisted unless the key was opened with MakeWritable. The parameterless
-			// constructor opens it read-only.
+			// Nothing is persisted unless the key was opened with MakeWritable or created with the
+			// defaults. The parameterless constructor opens an existing key read-only.
 			if(theKey != null && isWritable)
 			{
 				lock(this)
@@ -218,9 +220,10 @@ namespace Briverix.XML.Configuration
             this.areFieldErrorsIgnored = true;
 			try
 			{
-				// CreateSubKey also opens an existing key. Failures are ignored, and the defaults
-				// stay in memory only.
+				// CreateSubKey also opens an existing key, writable. Failures are ignored, and the
+				// defaults stay in memory only.
 				theKey = Registry.CurrentUser.CreateSubKey("Software\\Briverix\\XML Monitor");
+				isWritable = true;
 				Write();
 			}
 			catch (Exception)

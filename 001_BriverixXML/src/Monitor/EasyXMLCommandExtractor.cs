@@ -78,14 +78,9 @@ namespace Briverix.XML.Monitor
                 xmlTextReader = new XmlTextReader(XMLFileName);
                 vr = new XmlValidatingReader(xmlTextReader);
                 vr.ValidationType = ValidationType.None;
-                // The third node read decides the type. For example: the XML declaration, the line
-                // break after it, then the root element. A file without a declaration, or with a
-                // comment before the root, is treated as Oracle.
-                xmlTextReader.Read();
-                xmlTextReader.MoveToElement();
-                xmlTextReader.Read();
-                xmlTextReader.MoveToElement();
-                xmlTextReader.Read();
+                // The root element decides the type; the declaration, white space and comments
+                // before it are skipped.
+                xmlTextReader.MoveToContent();
                 string Name = xmlTextReader.Name;
                 switch (Name)
                 {

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Timers;
 
 
@@ -16,7 +17,7 @@ namespace Briverix.XML.Monitor
         private string directoryToWrite;
         private EventLog theLog;
         int timeoutInterval; 
-        private ArrayList m_aryClients = new ArrayList ();
+        private ArrayList m_aryClients = ArrayList.Synchronized(new ArrayList ());
 		private Socket m_sockListener;
 
 		public EasyXMLPortWatcher() : this(9100, false, "c:\\", 600, null) { }
@@ -122,9 +123,13 @@ namespace Briverix.XML.Monitor
 			m_sockListener.BeginAccept(new AsyncCallback(OnConnectRequest), m_sockListener);
         }
 
+        // The timer and the clients' receive callbacks run on pool threads and share the writer
+        // and the timer, so they run one at a time.
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void myTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            myWriter.Close();
+            if (myWriter!=null)
+                myWriter.Close();
             myWriter=null;
             myTimer.Stop();
         }
@@ -135,8 +140,15 @@ namespace Briverix.XML.Monitor
 
             try
             {
-                // Construct a client object and setup for reciving incoming data
-                NewConnection(sock.EndAccept(ar));
+                // Construct a client object and setup for reciving incoming data. A client that
+                // fails here does not stop the next accept.
+                try
+                {
+                    NewConnection(sock.EndAccept(ar));
+                }
+                catch (Exception)
+                {
+                }
 
                 // Setup another connection request
                 sock.BeginAccept(new AsyncCallback(OnConnectRequest), sock);
@@ -162,6 +174,7 @@ namespace Briverix.XML.Monitor
             chatClient.SetupReceiveCallback (this);
         }
 		
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void OnReceivedData (IAsyncResult ar)
         {
             char[] chars;
@@ -184,7 +197,7 @@ namespace Briverix.XML.Monitor
                 string s = new string(chars);
                 if(myWriter==null)
                 {
-                    string WriteToFile=directoryToWrite + Path.GetFileNameWithoutExtension(Path.GetTempFileName())+ ".xml";
+                    string WriteToFile=directoryToWrite + Path.GetFileNameWithoutExtension(Path.GetRandomFileName())+ ".xml";
                     myWriter=new StreamWriter(WriteToFile);
                     client.SendStringToClient("Receiving file.\n\r");
                 }
@@ -193,7 +206,9 @@ namespace Briverix.XML.Monitor
                 client.SetupReceiveCallback(this);
             }
             myTimer.Enabled=true;
-            myTimer.Interval=timeoutInterval;
+            // A timeout of 0 keeps the timer's default interval, as in the constructor.
+            if (timeoutInterval!=0)
+                myTimer.Interval=timeoutInterval;
         }
     }
 }

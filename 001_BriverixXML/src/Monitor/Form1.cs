@@ -457,8 +457,9 @@ namespace Briverix.XML.Monitor
 				// This assignment also points the watcher at the directory. If the directory is
 				// missing, the watcher keeps its previous path, which is null at startup.
 				this.monitoredPathLabel.Text = "Monitored Path: " + (this.easyXMLFileSystemWatcher.Path = this.myConfig.MonitoredPath);
-				// This replaces the LastWrite-only filter that init_SystemFileWatcher sets.
-				this.easyXMLFileSystemWatcher.NotifyFilter = (NotifyFilters.LastWrite | NotifyFilters.LastAccess);
+				// Only writes count: reading a file to print it changes its access time, and that
+				// would queue the kept file again.
+				this.easyXMLFileSystemWatcher.NotifyFilter = NotifyFilters.LastWrite;
 			}
 			else
 			{
@@ -537,23 +538,28 @@ namespace Briverix.XML.Monitor
 
 		private void easyXMLFileSystemWatcher_Error(object sender, System.IO.ErrorEventArgs e)
 		{
-			// This builds a fresh watcher and retries every 2 seconds until it can start raising
-			// events, for example once the folder is reachable again. It blocks the UI thread
-			// while it waits.
+			// This replaces the watcher with a fresh one, its handlers attached once, and retries
+			// every 2 seconds until it can start raising events, for example once the folder is
+			// reachable again. It waits on a thread of its own, so the window and tray menu stay
+			// responsive.
+			easyXMLFileSystemWatcher.Dispose();
 			easyXMLFileSystemWatcher = new FileSystemWatcher();
-			while (!easyXMLFileSystemWatcher.EnableRaisingEvents)
+			init_SystemFileWatcher();
+			new Thread(delegate()
 			{
-				try
+				while (!easyXMLFileSystemWatcher.EnableRaisingEvents)
 				{
-					init_SystemFileWatcher();
-					easyXMLFileSystemWatcher.Path = myConfig.MonitoredPath;
-					easyXMLFileSystemWatcher.EnableRaisingEvents = true;
-				} 
-				catch
-				{
-					Thread.Sleep(2000);
+					try
+					{
+						easyXMLFileSystemWatcher.Path = myConfig.MonitoredPath;
+						easyXMLFileSystemWatcher.EnableRaisingEvents = true;
+					}
+					catch
+					{
+						Thread.Sleep(2000);
+					}
 				}
-			}
+			}) { IsBackground = true }.Start();
 		}
 
 		private void init_SystemFileWatcher()
@@ -581,13 +587,14 @@ namespace Briverix.XML.Monitor
 				{
 					// The file is opened with FileShare.None only to test that no other process
 					// still holds it. An IOException means it is still being written, so it is
-					// retried on the next tick.
+					// retried on the next tick, unless the file is gone.
 					FileStream fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
 					fs.Close();
 				}
 				catch (IOException)
 				{
-					newFileList.Add(fileName);
+					if (File.Exists(fileName))
+						newFileList.Add(fileName);
 					myFiles.RemoveAt(0);
 					continue;
 				}
@@ -701,8 +708,7 @@ namespace Briverix.XML.Monitor
 			axELabelBatch1.FormatName = theFormat;
 
 			// The batch control is shared and reused for every format, so any property not set
-			// here keeps its value from the previous job. That includes JobDescription when
-			// neither element gives one.
+			// here keeps its value from the previous job.
 			axELabelBatch1.IgnoreFieldError = this.myConfig.AreFieldErrorsIgnored;
 			
 			// check for a valid batch size
@@ -732,6 +738,10 @@ namespace Briverix.XML.Monitor
 			else if (DefaultFormatData.jobDescription != null && DefaultFormatData.jobDescription != "")
 			{
 				axELabelBatch1.JobDescription = DefaultFormatData.jobDescription;
+			}
+			else
+			{
+				axELabelBatch1.JobDescription = "";
 			}
 			
 			//now process all of the whenprinted elements

@@ -124,6 +124,9 @@ namespace Briverix.XML.Monitor
                                 whenPrintedField.whenPrintedFieldValue = xmlTextReader.ReadString();
                                 // Add to formats when printed field list
                                 theFormat.theWhenPrintedFields.Add(whenPrintedField);
+                                // ReadString has left the element, so its other attributes can
+                                // no longer be read.
+                                break;
                             }
                         }
                     }

@@ -20,8 +20,13 @@ namespace Briverix.XML.Monitor
             // Convert the reply to byte array
             byte[] byReply = Encoding.ASCII.GetBytes(StringToSend.ToCharArray());
 
-            // Send data to the client
-            Sock.Send(byReply, byReply.Length, SocketFlags.None);
+            // Send data to the client. A client that has already gone gets no reply; its
+            // receive reports the disconnect.
+            try
+            {
+                Sock.Send(byReply, byReply.Length, SocketFlags.None);
+            }
+            catch {}
         }
 
         public void SetupReceiveCallback (EasyXMLPortWatcher  app)

@@ -636,8 +636,9 @@ namespace Briverix.XML.MonitorSetup
 
         private void pathButton_Click(object sender, System.EventArgs e)
         {
-            folderBrowserDialog1.ShowDialog();
-            monitoredPathTextBox.Text = folderBrowserDialog1.SelectedPath;
+            // A cancelled dialog keeps the typed path.
+            if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+                monitoredPathTextBox.Text = folderBrowserDialog1.SelectedPath;
             if (monitoredPathTextBox.Text != "")
                 wizard1.NextEnabled = true;
         }
@@ -691,9 +692,10 @@ namespace Briverix.XML.MonitorSetup
             }
             catch (Exception exc)
             {
-                // Only these three conversion messages count as bad input, which includes the zero
-                // rejected above. Any other exception is rethrown to the caller.
-                if (exc.Message == "Input string was not in a correct format." || exc.Message == "Value was either too large or too small for a UInt16." || exc.Message == "Value was either too large or too small for a UInt32.")
+                // Only format and overflow errors count as bad input, which includes the zero
+                // rejected above, whatever language their messages are in. Any other exception is
+                // rethrown to the caller.
+                if (exc is FormatException || exc is OverflowException)
                 {
                     MessageBox.Show(MessageBoxText, MessageBoxTitle);
                     e.Page = nextPage;
