@@ -48,7 +48,8 @@ public class SharedLibraryTests
         Assert.Equal("Invalid", new ProgramTypeConverter(ProgramType.Invalid).ToString());
 
         Assert.Equal("German", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.German).ToString());
-        Assert.Equal("All Languages", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.Czech).ToString());
+        Assert.Equal("Czech", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.Czech).ToString());
+        Assert.Equal("All Languages", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.AllLanguages).ToString());
         Assert.Equal("czech", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.Czech).ConvertLanguageTypeToFileName());
         Assert.Equal("hungary", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.Hungarian).ConvertLanguageTypeToFileName());
         Assert.Equal("english", new UserInterfaceLanguageTypeConverter(UserInterfaceLanguageType.AllLanguages).ConvertLanguageTypeToFileName());

@@ -26,13 +26,16 @@ namespace Briverix.Easylabel.CSharpLibrary
 
 		public override string ToString()
 		{
-			// Czech has no case here and falls to the default, so it shows "All Languages" instead
-			// of a translated name.
 			switch(theTypeToConvert)
 			{
 				case UserInterfaceLanguageType.Catalan:
 					{
 						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGCATALAN);
+					}
+				// The language files hold no Czech name, so this one is fixed English text.
+				case  UserInterfaceLanguageType.Czech:
+					{
+						return "Czech";
 					}
 				case  UserInterfaceLanguageType.Dutch:
 					{
@@ -82,8 +85,7 @@ namespace Briverix.Easylabel.CSharpLibrary
 					{
 						return MSGStrings.GetTranslation(MessageStrings.MessageID.MSGTRADITIONALCHINESE);
 					}
-				// Any value without a case, Czech included, gets this fixed English text, which is
-				// not translated.
+				// Any value without a case gets this fixed English text, which is not translated.
 				default:
 				{
 					return "All Languages";

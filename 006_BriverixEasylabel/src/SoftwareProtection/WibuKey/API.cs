@@ -1382,7 +1382,7 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		/// <param name="pwkxRtc">Destination buffer, will be filled with context information.</param>
 		/// <param name="pwkxStatus">Destination buffer, will be filled with status information.</param>
 		public void WkxGetRemoteContext(
-			WKXRMT_CONTEXT pwkxRtc, 
+			ref WKXRMT_CONTEXT pwkxRtc, 
 			WKXTSTATUS pwkxStatus)
 		{
             IntPtr lpRtc = IntPtr.Zero; IntPtr lpStatus = IntPtr.Zero;
@@ -1395,8 +1395,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				lpStatus = Marshal.AllocHGlobal(Marshal.SizeOf(pwkxStatus));
 				Marshal.StructureToPtr(pwkxStatus, lpStatus, false);
 
-				// Only the status is copied back after the call. Changes to the context buffer are
-				// not returned to pwkxRtc.
 				int nret = DllCaller.GetRemoteContext2(
 					lpRtc,
 					lpStatus);
@@ -1406,8 +1404,9 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException((HWKBENTRY) 0, (HWKBSYSTEM) 0, this);
 				}
 
-				// Fills the caller's status object in place. This happens only when the call
+				// Fills the caller's context and status object. This happens only when the call
 				// succeeds.
+				pwkxRtc = (WKXRMT_CONTEXT) Marshal.PtrToStructure(lpRtc, typeof(WKXRMT_CONTEXT));
 				Marshal.PtrToStructure(lpStatus, pwkxStatus);
 			}
 			catch(Exception ex)

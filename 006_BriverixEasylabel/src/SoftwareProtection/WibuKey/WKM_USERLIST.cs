@@ -13,6 +13,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		public  UInt32		UpdateCount;		// cluster update count
 		public	UInt16		cEntry;				// number of user entries
 		public	Int16		cUser;				// number of users logged
-		public	WKM_USER	User;				// important user information
+		public	WKM_USER_ORIG	User;			// important user information, as the native record holds it
 	}
 }
