@@ -17,6 +17,10 @@ public class SharedLibraryTests
         Assert.EndsWith("english.uni", StartUp.MSGStrings.LanguageFileName);
         Assert.Equal("Gold", StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGGOLD));
         Assert.Equal("6.0.0", StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGVERSIONID));
+
+        MessageStrings messages = new MessageStrings("english");
+        messages.ChangeLanguageFile("english");
+        Assert.Equal("Gold", messages.GetTranslation(MessageStrings.MessageID.MSGGOLD));
     }
 
     [Fact]

@@ -137,7 +137,7 @@ namespace Briverix.Easylabel.Language
         /// </summary>
         private int getLanguageID(string langFile)
         {
-            BinaryReader reader;
+            BinaryReader reader = null;
             string langVal = null;
             char[] langIDString = new char[4];
             int langid;
@@ -153,13 +153,17 @@ namespace Briverix.Easylabel.Language
                 }
                 // For example, digits "0409" parse to 1033.
                 langid = Convert.ToInt32(langVal, 16);
-                reader.Close();
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
                 // 0xFFFF marks a rejected file throughout this class.
                 langid = 0xFFFF;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return langid;
         }
@@ -170,7 +174,7 @@ namespace Briverix.Easylabel.Language
         /// </summary>
         private string getLanguageFileVersion(string langFile)
         {
-            BinaryReader reader;
+            BinaryReader reader = null;
             string versionStr = null;
 
             try
@@ -196,7 +200,6 @@ namespace Briverix.Easylabel.Language
                 {
                     versionStr += version[i];
                 }
-                reader.Close();
             }
             catch (Exception e)
             {
@@ -204,6 +207,11 @@ namespace Briverix.Easylabel.Language
                 // A read failure reports "0.0.0", which never equals VERSIONSTRING, so the file is
                 // rejected.
                 versionStr = "0.0.0";
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
             return versionStr;
         }

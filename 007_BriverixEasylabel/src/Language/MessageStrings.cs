@@ -117,33 +117,41 @@ namespace Briverix.Easylabel.Language
 			Reader = new BinaryReader (File.OpenRead(languageFileName));
 
 			StringBuilder SB = new StringBuilder();
+			// A file loaded before is replaced, not added to.
+			Messages.Clear();
 
-			// The first UInt16 in the file is skipped, so the LanguageID property keeps its
-			// initial value of 0xffff.
-			Reader.ReadUInt16();  // Language ID - Not used here, really...
-			codepage = Reader.ReadUInt16();
-
-			while(true) 
+			try
 			{
-				// Each character is one little-endian UTF-16 unit, and a zero unit ends the
-				// current message.
-				int c = Reader.ReadUInt16();
+				// The first UInt16 in the file is skipped, so the LanguageID property keeps its
+				// initial value of 0xffff.
+				Reader.ReadUInt16();  // Language ID - Not used here, really...
+				codepage = Reader.ReadUInt16();
 
-				if(c != 0)
-					SB.Append((char)c);
-				else 
+				while(true) 
 				{
-					Messages.Add(SB.ToString());
-					// Loading stops at exactly 4672 zero-terminated strings, which must match the
-					// capacity the Messages list starts with. A file holding fewer strings ends in
-					// EndOfStreamException before the loop stops.
-					if(Messages.Count == 4672) // There are 4672 all together - There is probably a better way of doing this, but
-						break;			 // it works.
+					// Each character is one little-endian UTF-16 unit, and a zero unit ends the
+					// current message.
+					int c = Reader.ReadUInt16();
+
+					if(c != 0)
+						SB.Append((char)c);
 					else 
-						SB.Remove(0, SB.Length);
+					{
+						Messages.Add(SB.ToString());
+						// Loading stops at exactly 4672 zero-terminated strings, which must match the
+						// capacity the Messages list starts with. A file holding fewer strings ends in
+						// EndOfStreamException before the loop stops, and the file is closed.
+						if(Messages.Count == 4672) // There are 4672 all together - There is probably a better way of doing this, but
+							break;			 // it works.
+						else 
+							SB.Remove(0, SB.Length);
+					}
 				}
 			}
-			Reader.Close();
+			finally
+			{
+				Reader.Close();
+			}
 		}
 
 	}
