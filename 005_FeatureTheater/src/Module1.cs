@@ -902,9 +902,11 @@ internal unsafe partial class Module1
         // string.
         string versionLabel = Marshal.PtrToStringAnsi((IntPtr)VersionLabel);
         // GetHbitmap creates a new GDI bitmap each time this is called, so every call gives the
-        // native caller a fresh HBITMAP. The caller owns it and must release it with DeleteObject.
+        // native caller a fresh HBITMAP. The caller owns it and must release it with DeleteObject;
+        // the managed bitmap it is copied from is released here.
         // The bitmap is built from the current program type and the XML and net print server
         // printer counts, so it matches what the about box shows.
-        return (HBITMAP__*)(void*)new Briverix.Easylabel.Features.SplashScreen().GetSplashScreen(EasylabelProgramType(), versionLabel, GlobalObjects.mEZFeature.XMLPrinterCount, GlobalObjects.mEZFeature.NetPrintServerPrinterCount).GetHbitmap();
+        using (System.Drawing.Bitmap splash = new Briverix.Easylabel.Features.SplashScreen().GetSplashScreen(EasylabelProgramType(), versionLabel, GlobalObjects.mEZFeature.XMLPrinterCount, GlobalObjects.mEZFeature.NetPrintServerPrinterCount))
+            return (HBITMAP__*)(void*)splash.GetHbitmap();
     }
 }
