@@ -27,14 +27,21 @@ public class Monitor : IDisposable
     {
         StartUp.StartEasy();
         SoftwareProtectionTests.WriteEdition("PLATINUM DEMO");
-        Directory.CreateDirectory(Folder);
-        File.Copy(Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "label.dtd"), Path.Combine(Folder, "label.dtd"));
-        Format = Path.Combine(Folder, "shelf.lbl");
-        File.WriteAllText(Format, "NAME\nPRICE\n");
+        Format = CreateFolder(Folder);
         Configure(Folder, printers, ignoreFieldErrors, portMonitored, port, deleteFiles, timeout);
         logStart = LogCount();
         Form = new Form1();
         IntPtr handle = Form.Handle;
+    }
+
+    /// <summary>Creates the folder with label.dtd and the format file; returns the format's path.</summary>
+    public static string CreateFolder(string folder)
+    {
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "label.dtd"), Path.Combine(folder, "label.dtd"));
+        string format = Path.Combine(folder, "shelf.lbl");
+        File.WriteAllText(format, "NAME\nPRICE\n");
+        return format;
     }
 
     public static void Configure(string folder, string[] printers, bool ignoreFieldErrors = true, bool portMonitored = false, int port = 9100, bool deleteFiles = true, int timeout = 300)

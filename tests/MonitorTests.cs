@@ -236,9 +236,7 @@ public class MonitorJobTests
     public void TheStartedProgramPrintsPortDataWithATimeoutOfZero()
     {
         string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(folder);
-        File.Copy(Path.Combine(EasylabelAppPath(), "label.dtd"), Path.Combine(folder, "label.dtd"));
-        File.WriteAllText(Path.Combine(folder, "shelf.lbl"), "NAME\n");
+        string format = Monitor.CreateFolder(folder);
         int port = new Random().Next(30000, 40000), before = Monitor.Jobs("LABEL1").Length;
         Monitor.Configure(folder, new[] { "LABEL1" }, portMonitored: true, port: port, timeout: 0);
         using (Process monitor = StartTheProgram())
@@ -249,7 +247,7 @@ public class MonitorJobTests
                 // The client leaves as soon as it has sent the file, without waiting for a reply.
                 using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
                 {
-                    byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Format(Label, Path.Combine(folder, "shelf.lbl"), "LABEL1"));
+                    byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Format(Label, format, "LABEL1"));
                     client.GetStream().Write(data, 0, data.Length);
                 }
                 Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
