@@ -41,11 +41,16 @@ namespace Briverix.Easylabel.Language
 		{
 			RegistryKey key;
 
-			// If this key or its Language value is missing, the constructor fails before any file
-			// is loaded.
+			// If this key or its Language value is missing, no file is named and
+			// ChangeLanguageFile reports the language file as not found.
 			key = Registry.Users.OpenSubKey(@".DEFAULT\Software\Briverix\EASYLABEL");
 
-			string language_file = (string)key.GetValue ("Language");
+			string language_file = null;
+			if (key != null)
+			{
+				language_file = (string)key.GetValue ("Language");
+				key.Close();
+			}
 			
 			ChangeLanguageFile(language_file);
 			// NB: This has to be done before you ever try to access things if you want this to work...
@@ -122,9 +127,7 @@ namespace Briverix.Easylabel.Language
 
 			try
 			{
-				// The first UInt16 in the file is skipped, so the LanguageID property keeps its
-				// initial value of 0xffff.
-				Reader.ReadUInt16();  // Language ID - Not used here, really...
+				languageID = Reader.ReadUInt16();  // Language ID
 				codepage = Reader.ReadUInt16();
 
 				while(true) 
