@@ -103,15 +103,15 @@ public class Monitor : IDisposable
         return Directory.Exists(folder) ? Directory.GetFiles(folder, "job*.txt") : new string[0];
     }
 
-    internal static object Field(object owner, string name)
+    internal static T Field<T>(object owner, string name)
     {
-        return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
     public void Dispose()
     {
-        ((FileSystemWatcher)Field(Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents = false;
-        ((EasyXMLPortWatcher)Field(Form, "myPortWatcher")).SetXMLPortWatcher(0, false, Folder, 300);
+        Field<FileSystemWatcher>(Form, "easyXMLFileSystemWatcher").EnableRaisingEvents = false;
+        Field<EasyXMLPortWatcher>(Form, "myPortWatcher").SetXMLPortWatcher(0, false, Folder, 300);
         Form.Dispose();
         UserSettings.Restore();
     }

@@ -12,11 +12,6 @@ using Xunit;
 
 public class MonitorTests
 {
-    static T Control<T>(object form, string name)
-    {
-        return (T)Monitor.Field(form, name);
-    }
-
     static List<string> Next(Form setup)
     {
         return Dialogs.CloseWhile(() => WizardTests.Click(setup, "&Next >"));
@@ -28,22 +23,22 @@ public class MonitorTests
         using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
         {
             string newFolder = Path.Combine(Path.GetTempPath(), "configured-" + Guid.NewGuid().ToString("N"));
-            Control<MenuItem>(monitor.Form, "propertiesMenuItem").PerformClick();
+            Monitor.Field<MenuItem>(monitor.Form, "propertiesMenuItem").PerformClick();
             WizardTests.Click(monitor.Form, "Configure");
             EasylabelXMLMonitorSetup setup = Application.OpenForms.OfType<EasylabelXMLMonitorSetup>().Single();
             Next(setup);
 
-            ListBox printers = Control<ListBox>(setup, "printerNameListBox");
+            ListBox printers = Monitor.Field<ListBox>(setup, "printerNameListBox");
             Assert.Equal(new[] { "LABEL1", "LABEL2" }, printers.Items.Cast<string>().ToArray());
             printers.SetSelected(1, true);
             Assert.Equal(new[] { "Too Many Printers Selected" }, Next(setup));
-            Assert.True(Control<WizardPage>(setup, "printersPage").Visible);
+            Assert.True(Monitor.Field<WizardPage>(setup, "printersPage").Visible);
             printers.SetSelected(0, false);
             Next(setup);
 
-            TextBox path = Control<TextBox>(setup, "monitoredPathTextBox");
-            TextBox port = Control<TextBox>(setup, "portTextBox");
-            TextBox timeout = Control<TextBox>(setup, "portTimeoutTextBox");
+            TextBox path = Monitor.Field<TextBox>(setup, "monitoredPathTextBox");
+            TextBox port = Monitor.Field<TextBox>(setup, "portTextBox");
+            TextBox timeout = Monitor.Field<TextBox>(setup, "portTimeoutTextBox");
             path.Text = newFolder;
             Assert.Equal(new[] { "Path Not Found" }, Next(setup));
             Directory.CreateDirectory(newFolder);
@@ -54,11 +49,11 @@ public class MonitorTests
             Assert.Equal(new[] { "Incorrect Port Timeout" }, Next(setup));
             timeout.Text = "450";
             Next(setup);
-            Assert.True(Control<WizardPage>(setup, "summaryPage").Visible);
-            Assert.Equal(new[] { "LABEL2" }, Control<ListBox>(setup, "summaryPrintersListBox").Items.Cast<string>().ToArray());
+            Assert.True(Monitor.Field<WizardPage>(setup, "summaryPage").Visible);
+            Assert.Equal(new[] { "LABEL2" }, Monitor.Field<ListBox>(setup, "summaryPrintersListBox").Items.Cast<string>().ToArray());
             Next(setup);
             WizardTests.Click(setup, "< &Back");
-            Assert.True(Control<WizardPage>(setup, "summaryPage").Visible);
+            Assert.True(Monitor.Field<WizardPage>(setup, "summaryPage").Visible);
             Next(setup);
             WizardTests.Click(setup, "&Finish");
 
@@ -68,9 +63,9 @@ public class MonitorTests
             Assert.Equal(450, config.Timeout);
             Assert.Equal(new[] { "LABEL2" }, config.Printers);
             Assert.True(File.Exists(Path.Combine(newFolder, "label.dtd")));
-            Assert.Equal("Monitored Path: " + newFolder, Control<Label>(monitor.Form, "monitoredPathLabel").Text);
-            Assert.Equal("Timeout: 450", Control<Label>(monitor.Form, "timeoutLabel").Text);
-            Assert.Equal(new[] { "LABEL2" }, Control<ListBox>(monitor.Form, "printersListBox").Items.Cast<string>().ToArray());
+            Assert.Equal("Monitored Path: " + newFolder, Monitor.Field<Label>(monitor.Form, "monitoredPathLabel").Text);
+            Assert.Equal("Timeout: 450", Monitor.Field<Label>(monitor.Form, "timeoutLabel").Text);
+            Assert.Equal(new[] { "LABEL2" }, Monitor.Field<ListBox>(monitor.Form, "printersListBox").Items.Cast<string>().ToArray());
         }
     }
 }
@@ -85,16 +80,16 @@ public class MonitorJobTests
     {
         using (Monitor monitor = new Monitor(new[] { "LABEL1", "LABEL2" }, ignoreFieldErrors: false))
         {
-            ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "propertiesMenuItem")).PerformClick();
+            Monitor.Field<MenuItem>(monitor.Form, "propertiesMenuItem").PerformClick();
             Assert.True(monitor.Form.Visible);
-            Assert.Equal("Monitored Path: " + monitor.Folder, ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "monitoredPathLabel")).Text);
-            Assert.Equal("Monitored Port: None", ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "monitoredPortLabel")).Text);
-            Assert.Equal("Timeout: 300", ((System.Windows.Forms.Label)Monitor.Field(monitor.Form, "timeoutLabel")).Text);
-            Assert.Equal(2, ((System.Windows.Forms.ListBox)Monitor.Field(monitor.Form, "printersListBox")).Items.Count);
-            Assert.True(((System.Windows.Forms.CheckBox)Monitor.Field(monitor.Form, "deleteXMLFilesCheckBox")).Checked);
-            Assert.False(((System.Windows.Forms.CheckBox)Monitor.Field(monitor.Form, "ignoreFieldNameErrorsCheckbox")).Checked);
+            Assert.Equal("Monitored Path: " + monitor.Folder, Monitor.Field<Label>(monitor.Form, "monitoredPathLabel").Text);
+            Assert.Equal("Monitored Port: None", Monitor.Field<Label>(monitor.Form, "monitoredPortLabel").Text);
+            Assert.Equal("Timeout: 300", Monitor.Field<Label>(monitor.Form, "timeoutLabel").Text);
+            Assert.Equal(2, Monitor.Field<ListBox>(monitor.Form, "printersListBox").Items.Count);
+            Assert.True(Monitor.Field<CheckBox>(monitor.Form, "deleteXMLFilesCheckBox").Checked);
+            Assert.False(Monitor.Field<CheckBox>(monitor.Form, "ignoreFieldNameErrorsCheckbox").Checked);
 
-            ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "aboutMenuItem")).PerformClick();
+            Monitor.Field<MenuItem>(monitor.Form, "aboutMenuItem").PerformClick();
             System.Windows.Forms.Form about = System.Windows.Forms.Application.OpenForms.OfType<Briverix.XML.Monitor.AboutForm>().Single();
             about.Close();
         }
@@ -157,12 +152,12 @@ public class MonitorJobTests
             Directory.Move(monitor.Folder, away);
             // The watcher's Error, as when a network share goes offline.
             typeof(FileSystemWatcher).GetMethod("OnError", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(Monitor.Field(monitor.Form, "easyXMLFileSystemWatcher"), new object[] { new ErrorEventArgs(new IOException()) });
+                .Invoke(Monitor.Field<FileSystemWatcher>(monitor.Form, "easyXMLFileSystemWatcher"), new object[] { new ErrorEventArgs(new IOException()) });
             new Thread(() => { Thread.Sleep(3000); Directory.Move(away, monitor.Folder); }).Start();
             DateTime start = DateTime.Now;
             System.Windows.Forms.Application.DoEvents();
             Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(1));
-            Assert.True(Monitor.WaitFor(() => ((FileSystemWatcher)Monitor.Field(monitor.Form, "easyXMLFileSystemWatcher")).EnableRaisingEvents));
+            Assert.True(Monitor.WaitFor(() => Monitor.Field<FileSystemWatcher>(monitor.Form, "easyXMLFileSystemWatcher").EnableRaisingEvents));
             monitor.Drop(string.Format(Label, monitor.Format, "LABEL1"));
             Assert.True(Monitor.WaitFor(() => Monitor.Jobs("LABEL1").Length == before + 1));
         }
@@ -182,7 +177,7 @@ public class MonitorJobTests
         {
             using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
             {
-                ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "propertiesMenuItem")).PerformClick();
+                Monitor.Field<MenuItem>(monitor.Form, "propertiesMenuItem").PerformClick();
                 WizardTests.Click(monitor.Form, "Show Event Viewer");
                 Assert.True(Monitor.WaitFor(() => File.Exists(Path.Combine(bin, "started"))));
             }
@@ -199,7 +194,7 @@ public class MonitorJobTests
         using (Monitor monitor = new Monitor(new[] { "LABEL1" }))
         {
             System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 200 };
-            exit.Tick += (s, e) => { exit.Stop(); ((System.Windows.Forms.MenuItem)Monitor.Field(monitor.Form, "exitMenuItem")).PerformClick(); };
+            exit.Tick += (s, e) => { exit.Stop(); Monitor.Field<MenuItem>(monitor.Form, "exitMenuItem").PerformClick(); };
             exit.Start();
             System.Windows.Forms.Application.Run(monitor.Form);
             Assert.True(monitor.Form.IsDisposed);
@@ -268,12 +263,7 @@ public class MonitorJobTests
         // Mono writes the registry to disk later; the started program reads it from there.
         Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\Briverix\\XML Monitor").Flush();
         string launcher = Path.Combine(Path.GetDirectoryName(Monitor.Spool), "EASYLABEL XML Monitor");
-        string program = Path.Combine(EasylabelAppPath(), "EASYLABEL XML Monitor.exe");
+        string program = Path.Combine(Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath(), "EASYLABEL XML Monitor.exe");
         return Process.Start(new ProcessStartInfo(launcher, "\"" + program + "\"") { UseShellExecute = false, RedirectStandardError = true });
-    }
-
-    static string EasylabelAppPath()
-    {
-        return Briverix.Easylabel.CSharpLibrary.EasylabelAppPath.AppPath();
     }
 }

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Briverix.Easylabel.CSharpLibrary;
 using Briverix.Easylabel.Initialize;
@@ -88,11 +87,6 @@ public class SoftwareProtectionTests
         Assert.Equal(name, converter.ToString());
     }
 
-    static T Field<T>(object form, string name)
-    {
-        return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-    }
-
     [Fact]
     public void ResellerKeyHidesTheStartEditionsAndFallsBackToPlatinum()
     {
@@ -104,13 +98,13 @@ public class SoftwareProtectionTests
                 "tradexStartApolloOnlyRadioButton", "tradexStartFargoOnlyRadioButton",
                 "tradexStartTSCOnlyRadioButton", "microplexStartRadioButton", "netPrintServerRadioButton" })
             {
-                RadioButton button = Field<RadioButton>(form, hidden);
+                RadioButton button = Monitor.Field<RadioButton>(form, hidden);
                 Assert.False(button.Enabled || button.Visible, hidden);
             }
-            Assert.True(Field<RadioButton>(form, "briverixStartRadioButton").Visible);
-            Assert.True(Field<RadioButton>(form, "platinumRadioButton").Checked);
+            Assert.True(Monitor.Field<RadioButton>(form, "briverixStartRadioButton").Visible);
+            Assert.True(Monitor.Field<RadioButton>(form, "platinumRadioButton").Checked);
             Assert.Equal(ProgramType.GodexStart, form.SelectedType);
-            Field<Button>(form, "okButton").PerformClick();
+            Monitor.Field<Button>(form, "okButton").PerformClick();
             Assert.Equal(ProgramType.Platinum, form.SelectedType);
         }
     }
@@ -123,9 +117,9 @@ public class SoftwareProtectionTests
         {
             form.Show();
             Assert.Equal("Select Edition", form.Text);
-            Assert.True(Field<RadioButton>(form, "godexStartRadioButton").Checked);
-            Field<RadioButton>(form, "silverRadioButton").Checked = true;
-            Field<Button>(form, "okButton").PerformClick();
+            Assert.True(Monitor.Field<RadioButton>(form, "godexStartRadioButton").Checked);
+            Monitor.Field<RadioButton>(form, "silverRadioButton").Checked = true;
+            Monitor.Field<Button>(form, "okButton").PerformClick();
             Assert.Equal(ProgramType.Silver, form.SelectedType);
         }
     }

@@ -39,10 +39,10 @@ public class WizardTests
         using (AboutForm about = new AboutForm())
         using (EasylabelXMLMonitorSetup setup = new EasylabelXMLMonitorSetup(new EasylabelFeatures(false)))
         {
-            Assert.NotNull(((NotifyIcon)Monitor.Field(monitor.Form, "myNotifyIcon")).Icon);
+            Assert.NotNull(Monitor.Field<NotifyIcon>(monitor.Form, "myNotifyIcon").Icon);
             Assert.All(new Form[] { monitor.Form, about, setup }, form => Assert.NotSame(defaultIcon, form.Icon));
-            Assert.All(new[] { "header1", "header2", "printerPageHeader" }, name => Assert.NotNull(((Header)Monitor.Field(setup, name)).Image));
-            Assert.All(new[] { "infoContainer1", "infoPage1" }, name => Assert.NotNull(((InfoContainer)Monitor.Field(setup, name)).Image));
+            Assert.All(new[] { "header1", "header2", "printerPageHeader" }, name => Assert.NotNull(Monitor.Field<Header>(setup, name).Image));
+            Assert.All(new[] { "infoContainer1", "infoPage1" }, name => Assert.NotNull(Monitor.Field<InfoContainer>(setup, name).Image));
         }
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for the label engine's ELabelBatch and ELabelPrinter ActiveX controls (COM does not
 // exist under Mono). A printer is a folder under the spool folder that LABEL_SPOOL names (its name
-// matched ignoring case); a format is a plain text file listing its variable field names, one per line. CreateJob writes the job
-// into the printer's folder and sets LastJobNumber to its number, or to the engine's error codes
-// -1 (format not found), -4 (undefined field name) and -6 (printer not found).
+// matched ignoring case); a format is a plain text file listing its variable field names, one per
+// line. CreateJob writes the job into the printer's folder and sets LastJobNumber to its number, or
+// to the engine's error codes -1 (format not found), -4 (undefined field name) and -6 (printer not
+// found).
 using System;
 using System.Collections.Generic;
 using System.IO;
