@@ -18,7 +18,7 @@ public class Monitor : IDisposable
 {
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "monitored-" + Guid.NewGuid().ToString("N"));
     public readonly string Format;
-    public Form1 Form;
+    public MonitorForm Form;
     private int logStart;
 
     public static readonly string Spool = Environment.GetEnvironmentVariable("LABEL_SPOOL");
@@ -30,7 +30,7 @@ public class Monitor : IDisposable
         Format = CreateFolder(Folder);
         Configure(Folder, printers, ignoreFieldErrors, portMonitored, port, deleteFiles, timeout);
         logStart = LogCount();
-        Form = new Form1();
+        Form = new MonitorForm();
         IntPtr handle = Form.Handle;
     }
 

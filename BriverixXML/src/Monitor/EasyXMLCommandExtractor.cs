@@ -81,8 +81,7 @@ namespace Briverix.XML.Monitor
                 // The root element decides the type; the declaration, white space and comments
                 // before it are skipped.
                 xmlTextReader.MoveToContent();
-                string Name = xmlTextReader.Name;
-                switch (Name)
+                switch (xmlTextReader.Name)
                 {
                     // The match is case-sensitive.
                     case "smartxsf":

@@ -102,7 +102,7 @@ namespace Briverix.XML.Monitor
 				return;
 			}
 
-			// Create the listenging socket...
+			// Create the listening socket...
 			m_sockListener = new Socket (AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			// 'nonblocking' mode.
 			m_sockListener.Blocking = false;
@@ -140,7 +140,7 @@ namespace Briverix.XML.Monitor
 
             try
             {
-                // Construct a client object and setup for reciving incoming data. A client that
+                // Construct a client object and setup for receiving incoming data. A client that
                 // fails here does not stop the next accept.
                 try
                 {
@@ -163,11 +163,8 @@ namespace Briverix.XML.Monitor
             SocketChatClient chatClient = new SocketChatClient (sockClient, theLog);
             m_aryClients.Add (chatClient);
 
-            // Get current date and time.
-            DateTime now = DateTime.Now;
-
-            // Send back a welcome message
-            String strResponse = "Connected to EASYLABEL XML service: " + now.ToString ("G")
+            // Send back a welcome message with the current date and time
+            String strResponse = "Connected to EASYLABEL XML service: " + DateTime.Now.ToString ("G")
                 + "\n\r" + "Waiting for XML files...\n\r";
 
             chatClient.SendStringToClient (strResponse);

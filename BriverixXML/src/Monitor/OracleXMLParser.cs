@@ -103,8 +103,7 @@ namespace Briverix.XML.Monitor
                     case XmlNodeType.Element:
                         if( xmlValidatingReader.Name != "label" )
                         {
-                            Exception newe = new Exception("Invalid Name: "+xmlValidatingReader.Name);
-                            throw newe;
+                            throw new Exception("Invalid Name: "+xmlValidatingReader.Name);
                         }
                         break;
                     case XmlNodeType.Attribute:
@@ -149,9 +148,7 @@ namespace Briverix.XML.Monitor
                         EasylabelVariableNames varNames = new EasylabelVariableNames();
                         ExtractedDataFields.whenPrintedFieldName = varNames.RemapVariableName(xmlValidatingReader.GetAttribute("name"));
 
-                        string data;
-                        data = xmlValidatingReader.ReadString();
-                        ExtractedDataFields.whenPrintedFieldValue = data;
+                        ExtractedDataFields.whenPrintedFieldValue = xmlValidatingReader.ReadString();
                         theFormat.theWhenPrintedFields.Add(ExtractedDataFields);
                         break;
                     }
@@ -163,19 +160,17 @@ namespace Briverix.XML.Monitor
                     break;
                 case "_QUANTITY":
                     {
-                        int quantity;
                         // Only 0 to 65535 is accepted. A value such as -1 or 70000 throws
                         // OverflowException, and non-numeric text throws FormatException; either
                         // one fails the whole file.
-                        quantity = Convert.ToUInt16(xmlValidatingReader.GetAttribute("_QUANTITY"));
+                        int quantity = Convert.ToUInt16(xmlValidatingReader.GetAttribute("_QUANTITY"));
                         if (writeDefaultFormatData == true) defaultformatdata.formatCount = quantity;
                         else theFormat.formatCount = quantity;
                         break;
                     }
                 case "_DUPLICATES":
                     {
-                        int duplicates;
-                        duplicates = Convert.ToUInt16(xmlValidatingReader.GetAttribute("_DUPLICATES"));
+                        int duplicates = Convert.ToUInt16(xmlValidatingReader.GetAttribute("_DUPLICATES"));
                         if (writeDefaultFormatData == true) defaultformatdata.batchSize = duplicates;
                         else theFormat.batchSize = duplicates;
                         break;
@@ -196,8 +191,7 @@ namespace Briverix.XML.Monitor
                     break;
                 // Any unknown attribute name fails the whole file.
                 default:
-                    Exception ae = new Exception("Invalid Attribute: " + xmlValidatingReader.Name);
-                    throw ae;
+                    throw new Exception("Invalid Attribute: " + xmlValidatingReader.Name);
             }
     }
 
@@ -208,8 +202,7 @@ namespace Briverix.XML.Monitor
             xmlValidatingReader.Name != "labels" &&
             xmlValidatingReader.Name != "")	// Last ? is Null Name
         {
-            Exception ne = new Exception("Invalid Name: " + xmlValidatingReader.Name);
-            throw ne;
+            throw new Exception("Invalid Name: " + xmlValidatingReader.Name);
         }
     }
 	}

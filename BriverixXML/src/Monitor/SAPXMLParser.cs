@@ -3,9 +3,8 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.Xml.XPath;
-using Briverix.XML.Monitor;
 
-namespace Briverix.XML.Monitor 
+namespace Briverix.XML.Monitor
 {
 	/// <summary>
 	/// Parses the SAP layout. Field names come from the label format named in the file, read
@@ -58,7 +57,7 @@ namespace Briverix.XML.Monitor
 		#region Read SAP XML
 		private void ReadXMLFile()
 		{
-            // whenPrintedNames is sorted with myAttributeComparer. whenPrintedFieldsFound holds
+            // whenPrintedNames is sorted with AttributeNameComparer. whenPrintedFieldsFound holds
             // one flag per field, addressed by the index BinarySearch returns.
             ArrayList whenPrintedNames = new ArrayList();
             ArrayList whenPrintedFieldsFound = new ArrayList();
@@ -66,9 +65,9 @@ namespace Briverix.XML.Monitor
             format theFormat = new format();
 
             // Init format info
-            CreateFormat(ref theFormat); ;
+            CreateFormat(ref theFormat);
 
-            myAttributeComparer myComparer = new myAttributeComparer();
+            AttributeNameComparer myComparer = new AttributeNameComparer();
             // skip the smartXSF element            
             xmlTextReader.Read();
             while (xmlTextReader.Read())
@@ -116,7 +115,7 @@ namespace Briverix.XML.Monitor
                                 // Mark that this when printed field exists
                                 whenPrintedFieldsFound[loc] = true;
                                 // Store field data
-                                Briverix.XML.Monitor.EasylabelVariableNames theRenamer = new Briverix.XML.Monitor.EasylabelVariableNames();
+                                EasylabelVariableNames theRenamer = new EasylabelVariableNames();
                                 // The stored name is the format's own field name, remapped, not
                                 // the attribute text.
                                 whenPrintedField.whenPrintedFieldName = theRenamer.RemapVariableName(whenPrintedNames[loc].ToString());
@@ -140,7 +139,7 @@ namespace Briverix.XML.Monitor
         /// Fills job data from elements without attributes. On "form" it replaces both lists, which
         /// is why they are passed by ref.
         /// </summary>
-        private void GetJobData(ref format theFormat, ref ArrayList whenPrintedNames, ref ArrayList whenPrintedFieldsFound, ref myAttributeComparer myComparer)
+        private void GetJobData(ref format theFormat, ref ArrayList whenPrintedNames, ref ArrayList whenPrintedFieldsFound, ref AttributeNameComparer myComparer)
         {
             switch (xmlTextReader.Name)
             {
@@ -177,12 +176,11 @@ namespace Briverix.XML.Monitor
         #endregion
 	}
 
-    #region Test
     /// <summary>
     /// Treats '-' and '.' as '_' and remaps both names before comparing, so "lot-no", "lot.no" and
     /// "lot_no" compare equal.
     /// </summary>
-    public class myAttributeComparer : IComparer
+    public class AttributeNameComparer : IComparer
     {
 
         #region IComparer Members
@@ -196,7 +194,7 @@ namespace Briverix.XML.Monitor
             b = b.Replace('-', '_');
             a = a.Replace('.', '_');
             b = b.Replace('.', '_');
-            Briverix.XML.Monitor.EasylabelVariableNames theRenamer = new Briverix.XML.Monitor.EasylabelVariableNames();
+            EasylabelVariableNames theRenamer = new EasylabelVariableNames();
             a = theRenamer.RemapVariableName(a);
             b = theRenamer.RemapVariableName(b);
             return a.CompareTo(b);
@@ -204,5 +202,4 @@ namespace Briverix.XML.Monitor
 
         #endregion
     }
-#endregion
 }

@@ -33,8 +33,7 @@ namespace Briverix.XML.Monitor
         {
             try
             {
-                AsyncCallback recieveData = new AsyncCallback (app.OnReceivedData);
-                m_sock.BeginReceive (m_byBuff, 0, m_byBuff.Length, SocketFlags.None, recieveData, this);
+                m_sock.BeginReceive (m_byBuff, 0, m_byBuff.Length, SocketFlags.None, new AsyncCallback (app.OnReceivedData), this);
             }
             catch (Exception ex) 
             { 
@@ -56,7 +55,7 @@ namespace Briverix.XML.Monitor
             // any other format too depending upon your protocol
             char[] chars = new char [nBytesRec];
 
-            // Copy the recieved data into new buffer
+            // Copy the received data into new buffer
             System.Array.Copy (m_byBuff, chars, nBytesRec);
 
             return chars;

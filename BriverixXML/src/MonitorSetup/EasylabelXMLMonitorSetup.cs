@@ -5,8 +5,9 @@ using System.Threading;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.IO;
-using ELABELOCXLib ;
+using ELABELOCXLib;
 using Briverix.Easylabel.Features;
+using Briverix.XML.Configuration;
 
 namespace Briverix.XML.MonitorSetup
 {
@@ -681,8 +682,7 @@ namespace Briverix.XML.MonitorSetup
         {
             try
             {
-                UInt16 number = 0;
-                number = Convert.ToUInt16(textBoxToCheck.Text);
+                UInt16 number = Convert.ToUInt16(textBoxToCheck.Text);
                 // Zero converts cleanly, so it is raised as a FormatException with the matched
                 // message to get the same prompt as text that is not a number. Accepted range is 1
                 // to 65535.
@@ -744,7 +744,7 @@ namespace Briverix.XML.MonitorSetup
 
         private void finishPage_CloseFromNext(object sender, Briverix.XML.Gui.Wizard.PageEventArgs e)
         {
-            Briverix.XML.Configuration.EasylabelXMLConfiguration configuration = new Briverix.XML.Configuration.EasylabelXMLConfiguration(true);
+            EasylabelXMLConfiguration configuration = new EasylabelXMLConfiguration(true);
             configuration.DeleteXMLFiles = deleteXMLFilesCheckBox.Checked;
             configuration.MonitoredPath = monitoredPathTextBox.Text;
             configuration.MonitoredPort = Convert.ToInt32(portTextBox.Text);
@@ -778,8 +778,7 @@ namespace Briverix.XML.MonitorSetup
                 File.Copy(appPath + "label.dtd", DTDFileName, true);
                 File.SetAttributes(DTDFileName, FileAttributes.ReadOnly);
             }
-            EventArgs args = new EventArgs();
-            OnSetupFinished(args);
+            OnSetupFinished(EventArgs.Empty);
         }
 
         protected virtual void OnSetupFinished(EventArgs e)

@@ -18,7 +18,7 @@ using ELABELOCXLib;
 using ELABELINFOLib;
 namespace Briverix.XML.Monitor
 {
-	public class Form1 : System.Windows.Forms.Form
+	public class MonitorForm : System.Windows.Forms.Form
 	{
 		private const int WM_QUERYENDSESSION = 17;
 		private System.ComponentModel.IContainer components;
@@ -56,7 +56,7 @@ namespace Briverix.XML.Monitor
 	
 
 		
-		public Form1()
+		public MonitorForm()
 		{
 			//
 			// Required for Windows Form Designer support
@@ -74,10 +74,8 @@ namespace Briverix.XML.Monitor
 			Hide();
 			
 			// instantiate the event log
-			string eventSource = "EASYLABEL XML Monitor";
-			string eventLogName= "EASYLABEL";
-			this.eventLog1.Source = eventSource;
-			this.eventLog1.Log = eventLogName;
+			this.eventLog1.Source = "EASYLABEL XML Monitor";
+			this.eventLog1.Log = "EASYLABEL";
 			
 			// look for the DTD file that is going to be needed to validate XML
 			if (!File.Exists(myConfig.DTDFileName))
@@ -123,7 +121,7 @@ namespace Briverix.XML.Monitor
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MonitorForm));
 			this.myNotifyIcon = new System.Windows.Forms.NotifyIcon(this.components);
 			this.myContextMenu = new System.Windows.Forms.ContextMenu();
 			this.propertiesMenuItem = new System.Windows.Forms.MenuItem();
@@ -313,7 +311,7 @@ namespace Briverix.XML.Monitor
 			this.ignoreFieldNameErrorsCheckbox.TabIndex = 10;
 			this.ignoreFieldNameErrorsCheckbox.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
-			// Form1
+			// MonitorForm
 			// 
 			this.AllowDrop = true;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
@@ -331,12 +329,12 @@ namespace Briverix.XML.Monitor
 			this.Controls.Add(this.deleteXMLFilesCheckBox);
 			this.Controls.Add(this.configureButton);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
-			this.Name = "Form1";
+			this.Name = "MonitorForm";
 			this.ShowInTaskbar = false;
 			this.Text = "EASYLABEL XML Monitor Properties";
-			this.Resize += new System.EventHandler(this.Form1_Resize);
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Resize += new System.EventHandler(this.MonitorForm_Resize);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.MonitorForm_Closing);
+			this.Load += new System.EventHandler(this.MonitorForm_Load);
 			((System.ComponentModel.ISupportInitialize)(this.easyXMLFileSystemWatcher)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.eventLog1)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.easyLaunchTimer)).EndInit();
@@ -384,13 +382,13 @@ namespace Briverix.XML.Monitor
 				return;
 			}
 			
-			System.Windows.Forms.Application.Run(new Form1());
+			System.Windows.Forms.Application.Run(new MonitorForm());
 		}
 
 		#region private methods
 		
 
-		private void Form1_Resize(object sender, System.EventArgs e)
+		private void MonitorForm_Resize(object sender, System.EventArgs e)
 		{
 			if(this.WindowState == FormWindowState.Minimized)
 			{
@@ -402,7 +400,7 @@ namespace Briverix.XML.Monitor
 		#region protected methods
 		protected override void WndProc(ref Message m)
 		{
-			// WM_QUERYENDSESSION is 17 (0x11). Recording it lets OnClosing allow a close that
+			// Recording WM_QUERYENDSESSION lets OnClosing allow a close that
 			// Windows shutdown or logoff asks for.
 			if (m.Msg ==WM_QUERYENDSESSION)
 			{
@@ -412,7 +410,7 @@ namespace Briverix.XML.Monitor
 		}
 
 		/// <summary>
-		/// An ordinary close is cancelled and only minimizes the window, and Form1_Resize then
+		/// An ordinary close is cancelled and only minimizes the window, and MonitorForm_Resize then
 		/// hides it. The form really closes only during session end or through Application.Exit
 		/// from the Exit menu.
 		/// </summary>
@@ -427,7 +425,7 @@ namespace Briverix.XML.Monitor
 		#region building the system tray controls
 		private void myNotifyIcon_DoubleClick(object sender, System.EventArgs e)
 		{
-			// Restored before it is shown: shown while still minimized, Form1_Resize hides it again.
+			// Restored before it is shown: shown while still minimized, MonitorForm_Resize hides it again.
 			this.WindowState = FormWindowState.Normal;
 			this.Show();
 		}
@@ -443,8 +441,7 @@ namespace Briverix.XML.Monitor
 		}
 		private void aboutMenuItem_Click(object sender, System.EventArgs e)
 		{
-			AboutForm mbox = new AboutForm();
-			mbox.Show();
+			new AboutForm().Show();
 		}
 		#endregion building the system tray controls
 
@@ -811,12 +808,12 @@ namespace Briverix.XML.Monitor
 			}
 		}
 
-		private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+		private void MonitorForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 		
 		}
 
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void MonitorForm_Load(object sender, System.EventArgs e)
 		{
 		
 		}
