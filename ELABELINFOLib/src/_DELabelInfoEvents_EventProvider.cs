@@ -18,38 +18,20 @@ namespace ELABELINFOLib {
     ///</summary>
     internal sealed class _DELabelInfoEvents_EventProvider : _DELabelInfoEvents_Event, System.IDisposable {
         
-        private System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+        private IConnectionPointContainer m_ConnectionPointContainer;
         
         private System.Collections.ArrayList m_aEventSinkHelpers;
         
-        private System.Runtime.InteropServices.ComTypes.IConnectionPoint m_ConnectionPoint;
+        private IConnectionPoint m_ConnectionPoint;
         
         private void Init() {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint pCPT = null;
-            System.Guid tmp = new System.Guid(new byte[] {
-                        20,
-                        79,
-                        49,
-                        205,
-                        80,
-                        154,
-                        160,
-                        78,
-                        189,
-                        177,
-                        84,
-                        55,
-                        157,
-                        211,
-                        141,
-                        17});
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCPT);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pCPT));
+            System.Guid eventsInterfaceId = typeof(_DELabelInfoEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
         public _DELabelInfoEvents_EventProvider(object objectWithEvents) {
-            this.m_ConnectionPointContainer = ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(objectWithEvents));
+            this.m_ConnectionPointContainer = (IConnectionPointContainer)objectWithEvents;
         }
         
         public void Dispose() {

@@ -13,7 +13,7 @@ namespace ELABELINFOLib {
     /// <summary>
     ///ELabelInfoClass sink helper is a managed class implementing the interface _DELabelInfoEvents to handle events fired by ELabelInfoClass.
     ///</summary>
-    [global::System.Runtime.InteropServices.TypeLibType(((short)(16)))]
+    [global::System.Runtime.InteropServices.TypeLibType(global::System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
     public sealed class _DELabelInfoEvents_SinkHelper : _DELabelInfoEvents {
         
