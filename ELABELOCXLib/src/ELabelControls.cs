@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
-using System.Threading;
 namespace ELABELOCXLib
 {
     [TypeLibType(TypeLibTypeFlags.FHidden)]
@@ -34,11 +33,10 @@ namespace ELABELOCXLib
         private void Init()
         {
             this.m_ConnectionPoint = null;
-            IConnectionPointContainer connectionPointContainer = this.m_ConnectionPointContainer;
             // FindConnectionPoint takes the IID of the outgoing interface this provider connects
             // to.
-            Guid ptr = new Guid(new byte[] { 222, 210, 196, 96, 42, 142, 199, 79, 133, 120, 62, 50, 227, 76, 244, 108 });
-            connectionPointContainer.FindConnectionPoint(ref ptr, out this.m_ConnectionPoint);
+            Guid eventsInterfaceId = typeof(_DELabelPrinterEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -122,11 +120,10 @@ namespace ELABELOCXLib
         private void Init()
         {
             this.m_ConnectionPoint = null;
-            IConnectionPointContainer connectionPointContainer = this.m_ConnectionPointContainer;
             // FindConnectionPoint takes the IID of the outgoing interface this provider connects
             // to.
-            Guid ptr = new Guid(new byte[] { 215, 224, 177, 144, 101, 79, 123, 68, 159, 14, 7, 213, 125, 242, 9, 35 });
-            connectionPointContainer.FindConnectionPoint(ref ptr, out this.m_ConnectionPoint);
+            Guid eventsInterfaceId = typeof(_DELabelJobEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -221,12 +218,11 @@ namespace ELABELOCXLib
         /// </summary>
         private void Init()
         {
-            this.m_ConnectionPoint = (IConnectionPoint)null;
-            IConnectionPointContainer container = this.m_ConnectionPointContainer;
+            this.m_ConnectionPoint = null;
             // FindConnectionPoint takes the IID of the outgoing interface this provider connects
             // to.
-            Guid gIID = new Guid(new byte[] { 111, 170, 12, 31, 28, 49, 155, 74, 174, 77, 27, 237, 243, 162, 82, 122 });
-            container.FindConnectionPoint(ref gIID, out this.m_ConnectionPoint);
+            Guid eventsInterfaceId = typeof(_DELabelBatchEvents).GUID;
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out this.m_ConnectionPoint);
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
@@ -237,8 +233,7 @@ namespace ELABELOCXLib
         /// </summary>
         public void add_JobEvent(_DELabelBatchEvents_JobEventEventHandler Delegate)
         {
-            Monitor.Enter((object)this);
-            try
+            lock (this)
             {
                 // The connection point is looked up only on the first subscription, or again after
                 // the last handler was removed and it was released.
@@ -248,14 +243,10 @@ namespace ELABELOCXLib
                 int pdwCookie = 0;
                 // The cookie from Advise is stored on the helper because Unadvise needs it to
                 // detach exactly this sink.
-                this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                 eventSinkHelper.m_dwCookie = pdwCookie;
                 eventSinkHelper.m_JobEventDelegate = Delegate;
-                this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
-            }
-            finally
-            {
-                Monitor.Exit((object)this);
+                this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
         }
 
@@ -266,22 +257,18 @@ namespace ELABELOCXLib
         /// </summary>
         public void remove_JobEvent(_DELabelBatchEvents_JobEventEventHandler Delegate)
         {
-            Monitor.Enter((object)this);
-            try
+            lock (this)
             {
                 if (this.m_aEventSinkHelpers == null)
                     return;
                 // count is taken before RemoveAt, so count > 1 below means at least one other
                 // helper is still advised.
                 int count = this.m_aEventSinkHelpers.Count;
-                int index = 0;
-                if (0 >= count)
-                    return;
-                do
+                for (int index = 0; index < count; index++)
                 {
                     _DELabelBatchEvents_SinkHelper eventSinkHelper = (_DELabelBatchEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                     if (eventSinkHelper.m_JobEventDelegate != null &&
-                        eventSinkHelper.m_JobEventDelegate.Equals((object)Delegate))
+                        eventSinkHelper.m_JobEventDelegate.Equals(Delegate))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(index);
                         this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
@@ -290,40 +277,27 @@ namespace ELABELOCXLib
                         // Init again.
                         if (count > 1)
                             return;
-                        Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                        this.m_ConnectionPoint = (IConnectionPoint)null;
-                        this.m_aEventSinkHelpers = (System.Collections.ArrayList)null;
+                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                        this.m_ConnectionPoint = null;
+                        this.m_aEventSinkHelpers = null;
                         return;
                     }
-                    // The loop returns on the first match, so index never moves past the removed
-                    // slot.
-                    checked { ++index; }
                 }
-                while (index < count);
-            }
-            finally
-            {
-                Monitor.Exit((object)this);
             }
         }
 
         public void add_JobRemainCount(_DELabelBatchEvents_JobRemainCountEventHandler Delegate)
         {
-            Monitor.Enter((object)this);
-            try
+            lock (this)
             {
                 if (this.m_ConnectionPoint == null)
                     this.Init();
                 _DELabelBatchEvents_SinkHelper eventSinkHelper = new _DELabelBatchEvents_SinkHelper();
                 int pdwCookie = 0;
-                this.m_ConnectionPoint.Advise((object)eventSinkHelper, out pdwCookie);
+                this.m_ConnectionPoint.Advise(eventSinkHelper, out pdwCookie);
                 eventSinkHelper.m_dwCookie = pdwCookie;
                 eventSinkHelper.m_JobRemainCountDelegate = Delegate;
-                this.m_aEventSinkHelpers.Add((object)eventSinkHelper);
-            }
-            finally
-            {
-                Monitor.Exit((object)this);
+                this.m_aEventSinkHelpers.Add(eventSinkHelper);
             }
         }
 
@@ -333,38 +307,28 @@ namespace ELABELOCXLib
         /// </summary>
         public void remove_JobRemainCount(_DELabelBatchEvents_JobRemainCountEventHandler Delegate)
         {
-            Monitor.Enter((object)this);
-            try
+            lock (this)
             {
                 if (this.m_aEventSinkHelpers == null)
                     return;
                 int count = this.m_aEventSinkHelpers.Count;
-                int index = 0;
-                if (0 >= count)
-                    return;
-                do
+                for (int index = 0; index < count; index++)
                 {
                     _DELabelBatchEvents_SinkHelper eventSinkHelper = (_DELabelBatchEvents_SinkHelper)this.m_aEventSinkHelpers[index];
                     if (eventSinkHelper.m_JobRemainCountDelegate != null &&
-                        eventSinkHelper.m_JobRemainCountDelegate.Equals((object)Delegate))
+                        eventSinkHelper.m_JobRemainCountDelegate.Equals(Delegate))
                     {
                         this.m_aEventSinkHelpers.RemoveAt(index);
                         this.m_ConnectionPoint.Unadvise(eventSinkHelper.m_dwCookie);
                         // Compares the count taken before removal; see remove_JobEvent.
                         if (count > 1)
                             return;
-                        Marshal.ReleaseComObject((object)this.m_ConnectionPoint);
-                        this.m_ConnectionPoint = (IConnectionPoint)null;
-                        this.m_aEventSinkHelpers = (System.Collections.ArrayList)null;
+                        Marshal.ReleaseComObject(this.m_ConnectionPoint);
+                        this.m_ConnectionPoint = null;
+                        this.m_aEventSinkHelpers = null;
                         return;
                     }
-                    checked { ++index; }
                 }
-                while (index < count);
-            }
-            finally
-            {
-                Monitor.Exit((object)this);
             }
         }
 
@@ -379,7 +343,7 @@ namespace ELABELOCXLib
         /// </summary>
         public void Dispose()
         {
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
     }
 
