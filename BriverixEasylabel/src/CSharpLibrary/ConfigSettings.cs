@@ -35,26 +35,17 @@ namespace Briverix.Easylabel.CSharpLibrary
 					"appSettings section not found in config file.");
 			}
 
-			try
+			XmlElement elem = FindSetting(node, key);
+
+			if (elem != null)
 			{
-				XmlElement elem = FindSetting(node, key);
-
-				if (elem != null)
-				{
-					return elem.GetAttribute("value");
-				}
-
-				else
-				{
-					throw new InvalidOperationException(
-						string.Format("Key {0} does not exist.", key));
-				}
+				return elem.GetAttribute("value");
 			}
 
-			catch
+			else
 			{
-				//  signal error
-				throw;
+				throw new InvalidOperationException(
+					string.Format("Key {0} does not exist.", key));
 			}
 
 		}
@@ -71,32 +62,22 @@ namespace Briverix.Easylabel.CSharpLibrary
 					"appSettings section not found in config file.");
 			}
 
-			try
-			{
-				XmlElement elem = FindSetting(node, key);
+			XmlElement elem = FindSetting(node, key);
 
-				//If the key doesn't exist we have to create it.
-				if (elem == null)
-				{
-					// A new key is appended as the last child of appSettings.
-					elem = doc.CreateElement("add");
-					elem.SetAttribute("key", key);
-					elem.SetAttribute("value", value);
-					node.AppendChild(elem);
-				}
-				else
-					elem.SetAttribute("value", value);
-					
-				// Each write saves the whole document back to the same file at once.
-				doc.Save(fileName);
-			}
-
-				
-			catch
+			//If the key doesn't exist we have to create it.
+			if (elem == null)
 			{
-				//  signal error
-				throw;
+				// A new key is appended as the last child of appSettings.
+				elem = doc.CreateElement("add");
+				elem.SetAttribute("key", key);
+				elem.SetAttribute("value", value);
+				node.AppendChild(elem);
 			}
+			else
+				elem.SetAttribute("value", value);
+
+			// Each write saves the whole document back to the same file at once.
+			doc.Save(fileName);
 
 		}
 
@@ -147,10 +128,9 @@ namespace Briverix.Easylabel.CSharpLibrary
 
 		private XmlDocument LoadConfigDocument()
 		{
-			XmlDocument doc = null;
 			try
 			{
-				doc = new XmlDocument();
+				XmlDocument doc = new XmlDocument();
 				// With no resolver, external DTDs and entities are not fetched while loading.
 				doc.XmlResolver = null;
 				doc.Load(fileName);

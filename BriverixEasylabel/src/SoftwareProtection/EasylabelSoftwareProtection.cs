@@ -37,8 +37,8 @@ namespace Briverix.Easylabel.SoftwareProtection
         static private int keyValue = 0;
         static private EventLog theLog = null;
 
-        static private Briverix.Easylabel.CSharpLibrary.ProgramType theProgramType =
-                            Briverix.Easylabel.CSharpLibrary.ProgramType.Invalid;
+        static private ProgramType theProgramType =
+                            ProgramType.Invalid;
 
         static private ProtectionLocationType theProtectionLocationType =
                             ProtectionLocationType.Invalid;
@@ -80,7 +80,7 @@ namespace Briverix.Easylabel.SoftwareProtection
             get { return true; }
         }
 
-        public Briverix.Easylabel.CSharpLibrary.ProgramType TheProgramType
+        public ProgramType TheProgramType
         {
             get { return theProgramType;  }
         }
@@ -108,17 +108,17 @@ namespace Briverix.Easylabel.SoftwareProtection
         /// <summary>
         /// Editions that run without any key; StartPolling does nothing for these.
         /// </summary>
-        private Briverix.Easylabel.CSharpLibrary.ProgramType[] keyNotRequired = 
+        private ProgramType[] keyNotRequired = 
         { 
-            Briverix.Easylabel.CSharpLibrary.ProgramType.GodexStart,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.MicroplexStart,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.Invalid,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.PlatinumDemo,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.BriverixStart,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.TradexStart,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.TradexStartApolloOnly,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.TradexStartFargoOnly,
-            Briverix.Easylabel.CSharpLibrary.ProgramType.TradexStartTSCOnly
+            ProgramType.GodexStart,
+            ProgramType.MicroplexStart,
+            ProgramType.Invalid,
+            ProgramType.PlatinumDemo,
+            ProgramType.BriverixStart,
+            ProgramType.TradexStart,
+            ProgramType.TradexStartApolloOnly,
+            ProgramType.TradexStartFargoOnly,
+            ProgramType.TradexStartTSCOnly
         };
 
         private int gracePeriodLength = gracePeriodDefault;
@@ -139,12 +139,12 @@ namespace Briverix.Easylabel.SoftwareProtection
         {
             theLog = theLogToUse;
 
-            Briverix.Easylabel.CSharpLibrary.ProgramType EV = GetExpectedProgramVersion();
+            ProgramType EV = GetExpectedProgramVersion();
 
             // For a MicroplexStart install no keys are read at all; theProgramType keeps its
             // initial Invalid value, which ProgramExecutesAs then maps to MicroplexStart from the
             // config file.
-            if (EV != Briverix.Easylabel.CSharpLibrary.ProgramType.MicroplexStart)
+            if (EV != ProgramType.MicroplexStart)
             {
                 allowSwitchToMultiuser = AllowSwitchingToMultiUser;
                 theProtectionLocationType = ProtectionLocationType.Local;
@@ -274,7 +274,7 @@ namespace Briverix.Easylabel.SoftwareProtection
 
         /// <summary>
         /// Keyless editions are never polled. The two failure timers are created disarmed (due time
-        /// -1) and are armed only by PollKey.
+        /// Timeout.Infinite) and are armed only by PollKey.
         /// </summary>
         public void StartPolling()
         {
@@ -282,8 +282,8 @@ namespace Briverix.Easylabel.SoftwareProtection
             {
                keyPollTimer = new System.Threading.Timer(new TimerCallback(PollKey), null,
                                         keyCheckInterval, keyCheckInterval);
-               keyFailedTimer = new System.Threading.Timer(new TimerCallback(KeyFailed), null, -1, -1);
-               warningPeriodTimer = new System.Threading.Timer(new TimerCallback(ShowPeriodicWarning), null, -1, -1);
+               keyFailedTimer = new System.Threading.Timer(new TimerCallback(KeyFailed), null, Timeout.Infinite, Timeout.Infinite);
+               warningPeriodTimer = new System.Threading.Timer(new TimerCallback(ShowPeriodicWarning), null, Timeout.Infinite, Timeout.Infinite);
             }
         }
 
@@ -374,15 +374,7 @@ namespace Briverix.Easylabel.SoftwareProtection
             }
             else
             {
-                string license = ObtainNetworkLicense(false);
-                if (license == null)
-                {
-                    return true;
-                }
-                else
-                {
-                    return false;
-                }
+                return ObtainNetworkLicense(false) == null;
             }
         }
 
@@ -410,8 +402,8 @@ namespace Briverix.Easylabel.SoftwareProtection
         {
             if (CheckForWibukeys())
             {
-                keyFailedTimer.Change(-1, -1);
-                warningPeriodTimer.Change(-1, -1);
+                keyFailedTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                warningPeriodTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 failedTimersRunning = false;
                 gracePeriodLength = gracePeriodDefault;
                 // The "key readable again" notice is shown only if a failure warning was actually
@@ -434,7 +426,7 @@ namespace Briverix.Easylabel.SoftwareProtection
                     // The first warning comes 40 minutes (2400000 ms) after the first failed poll
                     // and fires once; the daily timer starts at the same moment with a 24-hour
                     // (86400000 ms) period.
-                    keyFailedTimer.Change(keyFailedInterval, -1);
+                    keyFailedTimer.Change(keyFailedInterval, Timeout.Infinite);
                     warningPeriodTimer.Change(warningPeriodInterval, warningPeriodInterval);
                     failedTimersRunning = true;
                 }
@@ -463,7 +455,7 @@ namespace Briverix.Easylabel.SoftwareProtection
             
             MessageBox.Show(WarningText, ProductName,
                               MessageBoxButtons.OK, MessageBoxIcon.Error);
-            keyFailedTimer.Change(-1, -1);
+            keyFailedTimer.Change(Timeout.Infinite, Timeout.Infinite);
             keyFailedWarningIssued = true;
         }
 
@@ -485,14 +477,14 @@ namespace Briverix.Easylabel.SoftwareProtection
             {
                 // All three polling timers are stopped before the blocking message box, so no
                 // further poll or warning can fire while the user is still reading it.
-                warningPeriodTimer.Change(-1, -1);
-                keyPollTimer.Change(-1, -1);
-                keyFailedTimer.Change(-1, -1);
+                warningPeriodTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                keyPollTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                keyFailedTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 // Backup path: if the message box is not dismissed within 10 seconds, this timer
                 // switches to the demo edition anyway. If the user answers first,
                 // ChangeTypeAndCallDelegate runs twice and OnProgramTypeChanged is raised twice.
                 endDialogTimer = new System.Threading.Timer(new TimerCallback(ChangeTypeAndCallDelegateStub));
-                endDialogTimer.Change(10000, -1);  // for only 10 seconds
+                endDialogTimer.Change(10000, Timeout.Infinite);  // for only 10 seconds
                 String ProductName = MSGStrings.GetTranslation(MessageID.MSGMYPROGRAMNAME) + " " +
                                     new ProgramTypeConverter(theProgramType).ToString();
                 MessageBox.Show(String.Format(MSGStrings.GetTranslation(MessageID.MSGEASYLABELSWITCHINGTODEMOMODE), ProductName),

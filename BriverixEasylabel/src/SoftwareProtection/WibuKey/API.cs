@@ -32,17 +32,12 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 			HWKBSYSTEM hwkbsys)
 		{
 			// A return of 0 means failure. Any nonzero value is the version number.
-			try
+			int nret = DllCaller.GetVersion3(hwkbsys);
+			if(nret == 0)
 			{
-				int nret = DllCaller.GetVersion3(hwkbsys);
-				if(nret == 0)
-				{
-					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
-				}
-				return nret;
+				throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 			}
-			catch(Exception ex)
-			{throw ex;}
+			return nret;
 		}
 
 		/// <summary>
@@ -147,8 +142,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				return hwkbeRet;
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpPort);
@@ -199,8 +192,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				return hwkbeRet;
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpCtrl);
@@ -247,8 +238,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				return hwkbeRet;
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpCtrl);
@@ -283,19 +272,14 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		public void WkbClose(
 			HWKBENTRY hwkbe)
 		{
-			try
-			{
-				int nret = DllCaller.Close2(
-					hwkbe);
+			int nret = DllCaller.Close2(
+				hwkbe);
 
-				if(nret == 0)
-				{
-					// Failure is reported against the port handle, with a zero session handle.
-					throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
-				}
+			if(nret == 0)
+			{
+				// Failure is reported against the port handle, with a zero session handle.
+				throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
 			}
-			catch(Exception ex)
-			{throw ex;}
 		}
 
 		/// <summary>
@@ -303,10 +287,7 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		/// </summary>
 		public WKBERRORTYPE WkbGetError()
 		{
-			try
-			{return (WKBERRORTYPE) DllCaller.GetLastError();}
-			catch(Exception ex)
-			{throw ex;}
+			return (WKBERRORTYPE) DllCaller.GetLastError();
 		}
 
 		/// <summary>
@@ -321,23 +302,18 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 			uint cbSrc,
 			IntPtr pcbDest)
 		{
-			try
-			{
-				int nret = DllCaller.Crypt2(
-					hwkbe,
-					flCtrl | 0x100,
-					pDest,
-					pvCtrl,
-					cbSrc,
-					pcbDest);
+			int nret = DllCaller.Crypt2(
+				hwkbe,
+				flCtrl | 0x100,
+				pDest,
+				pvCtrl,
+				cbSrc,
+				pcbDest);
 
-				if(nret == 0)
-				{
-					throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
-				}
+			if(nret == 0)
+			{
+				throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
 			}
-			catch(Exception ex)
-			{throw ex;}
 		}
 		/// <summary>
 		/// This function encrypts / decrypts a block of data with the help of a CmStick.
@@ -372,8 +348,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				// the result.
 				Marshal.Copy(lpDest, pvDest, 0, pvDest.Length);
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -403,8 +377,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				// containing a zero byte is therefore cut short at that point.
 				pvDest = Marshal.PtrToStringAnsi(lpDest);
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpCtrl);
@@ -515,10 +487,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				sArray = sDest.Split('|');
 				return sArray;
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -563,8 +531,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				return pDest;
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -602,10 +568,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				{
 					throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
 				}
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -645,10 +607,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -685,10 +643,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				{
 					throw new WibuKeyException(hwkbe, (HWKBSYSTEM) 0, this);
 				}
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -729,8 +683,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				return hwkbsysRet;
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpCtrl);
@@ -746,17 +698,12 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		public void WkbRelease(
 			HWKBSYSTEM hwkbsys)
 		{
-			try
+			int nret = DllCaller.Release2
+				(hwkbsys);
+			if (nret == 0)
 			{
-				int nret = DllCaller.Release2
-					(hwkbsys);
-				if (nret == 0)
-				{
-					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
-				}
+				throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 			}
-			catch(Exception ex)
-			{throw ex;}
 		}
 
 		/// <summary>
@@ -794,10 +741,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				{
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -837,10 +780,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				{
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -891,10 +830,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 						throw ex;
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -911,26 +846,19 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 			HWKBSYSTEM hwkbsys,
 			uint flCtrlAdd)
 		{
-			try
-			{
-				// Bit 0x2 is always added. With no buffer and a size of 0, the call returns
-				// nothing.
-				flCtrlAdd = flCtrlAdd | 0x2 | 0x100;
+			// Bit 0x2 is always added. With no buffer and a size of 0, the call returns
+			// nothing.
+			flCtrlAdd = flCtrlAdd | 0x2 | 0x100;
 
-				int nret = DllCaller.QuerySystem2(
-					hwkbsys,
-					flCtrlAdd,
-					IntPtr.Zero,
-					0);
+			int nret = DllCaller.QuerySystem2(
+				hwkbsys,
+				flCtrlAdd,
+				IntPtr.Zero,
+				0);
 
-				if (nret == 0)
-				{
-					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
-				}
-			}
-			catch(Exception ex)
+			if (nret == 0)
 			{
-				throw ex;
+				throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 			}
 		}
 
@@ -975,10 +903,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				{
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
@@ -1029,10 +953,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -1081,10 +1001,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpDest);
@@ -1113,21 +1029,14 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		{
             object pvDestTemp=null;
 
-			try
-			{
-				pvDest = new WKBBOXDATA();
-				uint cbDest = (uint) Marshal.SizeOf(pvDest);
-				// The structure is boxed so the shared internal overload can fill it in place. The
-				// result is read back from the same box.
-				pvDestTemp = pvDest;
+			pvDest = new WKBBOXDATA();
+			uint cbDest = (uint) Marshal.SizeOf(pvDest);
+			// The structure is boxed so the shared internal overload can fill it in place. The
+			// result is read back from the same box.
+			pvDestTemp = pvDest;
 
-				WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
-				pvDest = (WKBBOXDATA) pvDestTemp;
-			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
+			WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
+			pvDest = (WKBBOXDATA) pvDestTemp;
 		}
 
 		/// <summary>
@@ -1151,19 +1060,12 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		{
             object pvDestTemp=null;
 
-            try
-			{
-				pvDest = new WKBBOXCONFIG();
-				uint cbDest = (uint) Marshal.SizeOf(pvDest);
-				pvDestTemp = pvDest;
-				
-				WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
-				pvDest = (WKBBOXCONFIG) pvDestTemp;
-			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
+			pvDest = new WKBBOXCONFIG();
+			uint cbDest = (uint) Marshal.SizeOf(pvDest);
+			pvDestTemp = pvDest;
+			
+			WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
+			pvDest = (WKBBOXCONFIG) pvDestTemp;
 		}
 
 		/// <summary>
@@ -1187,27 +1089,20 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 		{
             object pvDestTemp = null;
 
-			try
-			{
-				// abData is always replaced with 32 zero bytes, and abSignature is given 8 bytes
-				// when it is null. Marshal.SizeOf and StructureToPtr need arrays of those sizes to
-				// match the layout.
-				pvDest.abData = new byte[32];
-				if(pvDest.abSignature == null)
-					pvDest.abSignature = new byte[8];
+			// abData is always replaced with 32 zero bytes, and abSignature is given 8 bytes
+			// when it is null. Marshal.SizeOf and StructureToPtr need arrays of those sizes to
+			// match the layout.
+			pvDest.abData = new byte[32];
+			if(pvDest.abSignature == null)
+				pvDest.abSignature = new byte[8];
 
-				uint cbDest = (uint) Marshal.SizeOf(pvDest);
+			uint cbDest = (uint) Marshal.SizeOf(pvDest);
 
-				pvDestTemp = pvDest;
-				
-				WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
-	
-				pvDest = (WKBEXTMEM) pvDestTemp;
-			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
+			pvDestTemp = pvDest;
+			
+			WkbListBox(hwkbsys, flCtrl, sPort, pwkbsr, ref pvDestTemp, cbDest);
+
+			pvDest = (WKBEXTMEM) pvDestTemp;
 		}
 
 		/// <summary>
@@ -1253,8 +1148,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				// input values.
 				Marshal.PtrToStructure(lpDest, pvDest);
 			}
-			catch(Exception ex)
-			{throw ex;}
 			finally
 			{
 				Marshal.FreeHGlobal(lpPort);
@@ -1309,10 +1202,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpPort);
@@ -1363,10 +1252,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					throw new WibuKeyException((HWKBENTRY) 0, hwkbsys, this);
 				}
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpSr);
@@ -1409,10 +1294,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				pwkxRtc = (WKXRMT_CONTEXT) Marshal.PtrToStructure(lpRtc, typeof(WKXRMT_CONTEXT));
 				Marshal.PtrToStructure(lpStatus, pwkxStatus);
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(lpStatus);
@@ -1450,10 +1331,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 
 				// Like the context call, this fills pwkxStatus in place only on success.
 				Marshal.PtrToStructure(lpStatus, pwkxStatus);
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{

@@ -60,7 +60,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				}
 				else
 				{
-					server = new SERVER_ORIG();
 					server = (SERVER_ORIG)Marshal.PtrToStructure(_buf, typeof(SERVER_ORIG));
 					pwkmserver.cAvailCluster = server.cAvailCluster; 
 					pwkmserver.cUsedCluster = server.cUsedCluster; 
@@ -69,10 +68,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					pwkmserver.IPAddr.aus = server.wkbia;
 					pwkmserver.Name = Serializer.GetString(server.ServerData);
 				}
-			}
-			catch( Exception ex)
-			{
-				throw ex;				
 			}
 			finally
 			{
@@ -143,10 +138,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 				}while(Index <= pwkmuserlist.cEntry);
 				return PWKM_USERLIST;
 			}
-			catch(Exception ex)
-			{
-				throw ex;
-			}
 			finally
 			{
 				Marshal.FreeHGlobal(_buf);
@@ -189,10 +180,6 @@ namespace Briverix.Easylabel.SoftwareProtection.WibuKey
 					}
 				}
 				return pwkmcluster;
-			}
-			catch(Exception ex)
-			{
-				throw ex;
 			}
 			finally
 			{
