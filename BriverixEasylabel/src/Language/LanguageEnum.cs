@@ -16,7 +16,7 @@ namespace Briverix.Easylabel.Language
         private const string VERSIONSTRING = "6.0.0";
 
         private const string LANGUAGEFILESUFFIX = ".uni";
-        private const string HELPFILEPARTTEN = "help*.chm";
+        private const string HELPFILEPATTERN = "help*.chm";
 
         private string[] m_Languages;
         private string[] m_LanguageModuleNameList;
@@ -139,7 +139,7 @@ namespace Briverix.Easylabel.Language
         {
             BinaryReader reader = null;
             string langVal = null;
-            char[] langIDString = new char[4];
+            char[] langIDString;
             int langid;
 
             try
@@ -189,13 +189,11 @@ namespace Briverix.Easylabel.Language
                 while (reader.ReadChar() != 0x00)
                 {
                     reader.BaseStream.Position = setpos;
-                    setpos -= 2; ;
+                    setpos -= 2;
                 }
-                char[] version;
                 int length = (int)reader.BaseStream.Length - (int)setpos - 6;
 
-                version = new char[length];
-                version = reader.ReadChars(length);
+                char[] version = reader.ReadChars(length);
                 for (int i = 1; i < length; i += 2)
                 {
                     versionStr += version[i];
@@ -226,14 +224,12 @@ namespace Briverix.Easylabel.Language
 
             try
             {
-                string file = langFile;
-                if (getLanguageFileVersion(file) != VERSIONSTRING)
+                if (getLanguageFileVersion(langFile) != VERSIONSTRING)
                     return 0xFFFF;
-                else langID = getLanguageID(file);
+                else langID = getLanguageID(langFile);
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                e.GetBaseException();
                 return 0xFFFF;
             }
             return langID;
@@ -250,7 +246,7 @@ namespace Briverix.Easylabel.Language
             try
             {
                 currentDir = Directory.GetCurrentDirectory();
-                fileName = Directory.GetFiles(currentDir, HELPFILEPARTTEN);
+                fileName = Directory.GetFiles(currentDir, HELPFILEPATTERN);
                 moduleName = "";
                 foreach (string file in fileName)
                 {

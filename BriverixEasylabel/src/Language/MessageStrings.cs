@@ -5,7 +5,7 @@ using System.Text;
 using System.Collections;
 using System.Windows.Forms;
 using Briverix.Easylabel.CSharpLibrary;
-using Microsoft.Win32 ;
+using Microsoft.Win32;
 
 namespace Briverix.Easylabel.Language
 {
@@ -35,15 +35,13 @@ namespace Briverix.Easylabel.Language
 			}
 		}
 
-		ArrayList Messages = new ArrayList(4672); // There is probably a better way of doing this but it works
+		ArrayList Messages = new ArrayList((int)MessageID.MSG_TOTAL_NUMBER);
 
 		public MessageStrings() 
 		{
-			RegistryKey key;
-
 			// If this key or its Language value is missing, no file is named and
 			// ChangeLanguageFile reports the language file as not found.
-			key = Registry.Users.OpenSubKey(@".DEFAULT\Software\Briverix\EASYLABEL");
+			RegistryKey key = Registry.Users.OpenSubKey(@".DEFAULT\Software\Briverix\EASYLABEL");
 
 			string language_file = null;
 			if (key != null)
@@ -108,8 +106,8 @@ namespace Briverix.Easylabel.Language
 	
 		public string GetTranslation(MessageID ID) 
 		{
-			// Each MessageID value is used as a position in the load order, so an ID of 4672 or
-			// higher throws.
+			// Each MessageID value is used as a position in the load order, so an ID of
+			// MSG_TOTAL_NUMBER or higher throws.
 			return ((string) Messages[ (int) ID]);
 		}
 
@@ -117,9 +115,7 @@ namespace Briverix.Easylabel.Language
 		private void LoadLanguageFile() 
 		{
 			// Open the language file and read all of the information
-			BinaryReader Reader;
-
-			Reader = new BinaryReader (File.OpenRead(languageFileName));
+			BinaryReader Reader = new BinaryReader (File.OpenRead(languageFileName));
 
 			StringBuilder SB = new StringBuilder();
 			// A file loaded before is replaced, not added to.
@@ -141,11 +137,11 @@ namespace Briverix.Easylabel.Language
 					else 
 					{
 						Messages.Add(SB.ToString());
-						// Loading stops at exactly 4672 zero-terminated strings, which must match the
-						// capacity the Messages list starts with. A file holding fewer strings ends in
-						// EndOfStreamException before the loop stops, and the file is closed.
-						if(Messages.Count == 4672) // There are 4672 all together - There is probably a better way of doing this, but
-							break;			 // it works.
+						// Loading stops at exactly MSG_TOTAL_NUMBER zero-terminated strings, one for
+						// each MessageID. A file holding fewer strings ends in EndOfStreamException
+						// before the loop stops, and the file is closed.
+						if(Messages.Count == (int)MessageID.MSG_TOTAL_NUMBER)
+							break;
 						else 
 							SB.Remove(0, SB.Length);
 					}
