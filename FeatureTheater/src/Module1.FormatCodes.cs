@@ -1,6 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
+using Briverix.Easylabel.Language;
 
 internal unsafe static partial class Module1
 {
@@ -150,38 +151,20 @@ internal unsafe static partial class Module1
 	public static extern void edstr(sbyte* destination, sbyte* source);
 
 	/// <summary>
-	/// Walks a table of 64-byte entries that ends at an entry whose leading int is 38. Each entry
-	/// holds two strings, one at byte 4 and one at byte 34. Every pair is applied in table order,
-	/// so a later entry sees the text already changed by earlier ones.
+	/// Walks a table of entries that ends at an entry whose code is EndOfMap. Each entry holds two
+	/// strings, Input and Replacement. Every pair is applied in table order, so a later entry sees
+	/// the text already changed by earlier ones.
 	/// </summary>
 	internal static void ConvertFunction(sbyte** StringToConvert, ReplacementStrings* TheReplacementStrings, int ReplaceInputWithReplacements)
 	{
-		if (*(int*)TheReplacementStrings != 38)
+		for (; TheReplacementStrings->Code != (int)FormatCodes.EndOfMap; TheReplacementStrings++)
 		{
-			sbyte* entryText = (sbyte*)TheReplacementStrings + 34;
-			do
-			{
-				sbyte* token;
-				sbyte* replacement;
-				// A flag of 1 replaces the byte-4 string with the byte-34 string. Any other value
-				// swaps the direction, which lets the same table convert text both ways.
-				if (ReplaceInputWithReplacements != 1)
-				{
-					replacement = entryText - 30;
-					token = entryText;
-				}
-				else
-				{
-					replacement = entryText;
-					token = entryText - 30;
-				}
-				TS_StringReplaceAllTokens(StringToConvert, token, replacement);
-				// The table pointer and entryText move by the same 64 bytes, so entryText stays at
-				// byte 34 of the current entry.
-				TheReplacementStrings = (ReplacementStrings*)((ulong)TheReplacementStrings + 64uL);
-				entryText += 64;
-			}
-			while (*(int*)TheReplacementStrings != 38);
+			// A flag of 1 replaces Input with Replacement. Any other value swaps the direction,
+			// which lets the same table convert text both ways.
+			if (ReplaceInputWithReplacements != 1)
+				TS_StringReplaceAllTokens(StringToConvert, TheReplacementStrings->Replacement, TheReplacementStrings->Input);
+			else
+				TS_StringReplaceAllTokens(StringToConvert, TheReplacementStrings->Input, TheReplacementStrings->Replacement);
 		}
 	}
 
@@ -194,31 +177,32 @@ internal unsafe static partial class Module1
 	}
 
 	/// <summary>
-	/// Maps each case-variant code to its base code, for example 1 or 2 to 0 and 37 to 36. For any
-	/// other code it returns 0 and leaves RegularFormatCode unwritten.
+	/// Maps each case-variant code to its base code, for example NoSpecialFormattingUpperCase or
+	/// NoSpecialFormattingLowerCase to NoSpecialFormatting. For any other code it returns 0 and
+	/// leaves RegularFormatCode unwritten.
 	/// </summary>
 	internal static int GetRegularFormatCodeForCaseSensitiveFormatCode(FormatCodes CaseSensitiveCode, FormatCodes* RegularFormatCode)
 	{
-		switch ((int)CaseSensitiveCode)
+		switch (CaseSensitiveCode)
 		{
-		case 1:
-		case 2:
-			*(int*)RegularFormatCode = 0;
+		case FormatCodes.NoSpecialFormattingUpperCase:
+		case FormatCodes.NoSpecialFormattingLowerCase:
+			*RegularFormatCode = FormatCodes.NoSpecialFormatting;
 			return 1;
-		case 4:
-		case 5:
-			*(int*)RegularFormatCode = 3;
+		case FormatCodes.LongFormatUpperCase:
+		case FormatCodes.LongFormatLowerCase:
+			*RegularFormatCode = FormatCodes.LongFormat;
 			return 1;
-		case 7:
-		case 8:
-			*(int*)RegularFormatCode = 6;
+		case FormatCodes.AbbreviatedFormatUpperCase:
+		case FormatCodes.AbbreviatedFormatLowerCase:
+			*RegularFormatCode = FormatCodes.AbbreviatedFormat;
 			return 1;
-		case 10:
-		case 11:
-			*(int*)RegularFormatCode = 9;
+		case FormatCodes.NumericFormatUpperCase:
+		case FormatCodes.NumericFormatLowerCase:
+			*RegularFormatCode = FormatCodes.NumericFormat;
 			return 1;
-		case 37:
-			*(int*)RegularFormatCode = 36;
+		case FormatCodes.CustomFormatUpperCase:
+			*RegularFormatCode = FormatCodes.CustomFormat;
 			return 1;
 		}
 		return 0;
@@ -230,11 +214,11 @@ internal unsafe static partial class Module1
 	/// </summary>
 	internal static int iso_yearstodays(int year)
 	{
-		int num = year * 365;
+		int days = year * 365;
 		year >>= 2;
-		num += year;
+		days += year;
 		year /= 25;
-		return (year >> 2) - year + num;
+		return (year >> 2) - year + days;
 	}
 
 	/// <summary>
@@ -247,8 +231,8 @@ internal unsafe static partial class Module1
 		byte result = 0;
 		if ((year & 3) == 0)
 		{
-			int num = year / 100;
-			if (num * 100 != year || (num & 3) == 0)
+			int century = year / 100;
+			if (century * 100 != year || (century & 3) == 0)
 			{
 				result = 1;
 			}
@@ -258,22 +242,20 @@ internal unsafe static partial class Module1
 
 	internal static int iso_dayofweek(int year, int month, int day)
 	{
-		int num = iso_dateto_days(year, month, day);
+		int days = iso_dateto_days(year, month, day);
 		// A positive day count is folded into 1..7 as ((n-1) mod 7) + 1. For example, n = 15 gives
 		// 1 and n = 7 gives 7. A count of zero or less is returned unchanged.
-		if (num > 0)
+		if (days > 0)
 		{
-			num--;
-			num = 1 - num / 7 * 7 + num;
+			days = (days - 1) % 7 + 1;
 		}
-		return num;
+		return days;
 	}
 
 	internal static int iso_weeksinyear(int year)
 	{
 		// A year has 53 weeks when it starts or ends on weekday 4, and 52 otherwise.
-		int num = ((iso_dayofweek(year, 1, 1) == 4 || iso_dayofweek(year, 12, 31) == 4) ? 1 : 0);
-		return num + 52;
+		return (iso_dayofweek(year, 1, 1) == 4 || iso_dayofweek(year, 12, 31) == 4) ? 53 : 52;
 	}
 
 	internal static int iso_deltadays(int year1, int month1, int day1, int year2, int month2, int day2)
@@ -283,12 +265,12 @@ internal unsafe static partial class Module1
 
 	internal static int iso_weeknumber(int year, int month, int day)
 	{
-		// num is how many days of Jan 1's week fall before Jan 1, from 0 to 6. When it is below 4,
-		// Jan 1's week already counts as week 1. Otherwise that week gets 0, meaning it belongs to
-		// the previous year. The result can also be one past the year's week count.
-		int num = iso_dayofweek(year, 1, 1) - 1;
-		int num2 = ((num < 4) ? 1 : 0);
-		return (iso_deltadays(year, 1, 1, year, month, day) + num) / 7 + num2;
+		// daysBeforeJan1 is how many days of Jan 1's week fall before Jan 1, from 0 to 6. When it
+		// is below 4, Jan 1's week already counts as week 1. Otherwise that week gets 0, meaning it
+		// belongs to the previous year. The result can also be one past the year's week count.
+		int daysBeforeJan1 = iso_dayofweek(year, 1, 1) - 1;
+		int firstWeek = ((daysBeforeJan1 < 4) ? 1 : 0);
+		return (iso_deltadays(year, 1, 1, year, month, day) + daysBeforeJan1) / 7 + firstWeek;
 	}
 
 	/// <summary>
@@ -305,9 +287,8 @@ internal unsafe static partial class Module1
 			// Week 0 becomes the last week of the previous year, which may be week 52 or 53.
 			if (weeknumber == 0)
 			{
-				*year += -1;
-				int previousYear = *year;
-				*week = iso_weeksinyear(previousYear);
+				*year -= 1;
+				*week = iso_weeksinyear(*year);
 			}
 			else if (weeknumber > iso_weeksinyear(*year))
 			{
@@ -331,8 +312,8 @@ internal unsafe static partial class Module1
 	}
 
 	/// <summary>
-	/// Searches a map of 308-byte entries that ends at the code 38. Each entry holds its code at
-	/// byte 0, a format string at byte 4 and the offset-support flag at byte 304. On success the
+	/// Searches a map of entries that ends at the code EndOfMap. Each entry holds its code, a format
+	/// string and the offset-support flag. On success the
 	/// caller owns a malloc'd copy of the string and must free it. If the code is missing or
 	/// allocation fails, the function returns 0 and the result is null, and OffsetIsSupported is
 	/// not written.
@@ -340,11 +321,11 @@ internal unsafe static partial class Module1
 	internal static int GetFormatStringForCodeFunction(FormatCodes CodeToGet, FormatCodeMap* MapToUse, int* OffsetIsSupported, sbyte** FormatStringResult)
 	{
 		*FormatStringResult = null;
-		while (*(int*)MapToUse != 38)
+		for (; MapToUse->Code != FormatCodes.EndOfMap; MapToUse++)
 		{
-			if (*(int*)MapToUse == (int)CodeToGet)
+			if (MapToUse->Code == CodeToGet)
 			{
-				sbyte* formatString = (sbyte*)MapToUse + 4;
+				sbyte* formatString = MapToUse->FormatString;
 				sbyte* end = formatString;
 				while (*end != 0)
 				{
@@ -369,21 +350,20 @@ internal unsafe static partial class Module1
 					destination++;
 				}
 				while (character != 0);
-				*OffsetIsSupported = *(int*)((byte*)MapToUse + 304);
+				*OffsetIsSupported = MapToUse->OffsetIsSupported;
 				return 1;
 			}
-			MapToUse = (FormatCodeMap*)((byte*)MapToUse + 308);
 		}
 		return 0;
 	}
 
 	internal static int GetReplacementCharacter(DateAndTimeCharacterType TheType, sbyte* ReplacementCharacter)
 	{
-		// Message 492 supplies four code letters in order: date, time, second time, and am/pm.
-		// Message 955 supplies the four ISO letters. Lower-case variants exist only for the
+		// MSGDATESYMBOLS supplies four code letters in order: date, time, second time, and am/pm.
+		// MSGTIMESYMBOLS supplies the four ISO letters. Lower-case variants exist only for the
 		// non-ISO letters.
-		sbyte* codeCharacters = gm(492);
-		sbyte* isoCodeCharacters = gm(955);
+		sbyte* codeCharacters = gm((uint)MessageStrings.MessageID.MSGDATESYMBOLS);
+		sbyte* isoCodeCharacters = gm((uint)MessageStrings.MessageID.MSGTIMESYMBOLS);
 		switch (TheType)
 		{
 		case DateAndTimeCharacterType.DateCode:
@@ -437,9 +417,9 @@ internal unsafe static partial class Module1
 	internal static void datefill(last_update_date* date)
 	{
 		tm* theLocalTime = GetTheLocalTime();
-		*(sbyte*)date = (sbyte)(*(int*)((ulong)theLocalTime + 20uL));
-		*((sbyte*)date + 1) = (sbyte)(*(int*)((ulong)theLocalTime + 16uL) + 1);
-		*((sbyte*)date + 2) = (sbyte)(*(int*)((ulong)theLocalTime + 12uL));
+		date->year = (sbyte)theLocalTime->tm_year;
+		date->month = (sbyte)(theLocalTime->tm_mon + 1);
+		date->day = (sbyte)theLocalTime->tm_mday;
 	}
 
 	/// <summary>
@@ -448,8 +428,8 @@ internal unsafe static partial class Module1
 	internal static void timefill(last_update_time* t)
 	{
 		tm* theLocalTime = GetTheLocalTime();
-		*(sbyte*)t = (sbyte)(*(int*)((ulong)theLocalTime + 8uL));
-		*((sbyte*)t + 1) = (sbyte)(*(int*)((ulong)theLocalTime + 4uL));
+		t->hour = (sbyte)theLocalTime->tm_hour;
+		t->minute = (sbyte)theLocalTime->tm_min;
 	}
 
 	/// <summary>
@@ -462,15 +442,15 @@ internal unsafe static partial class Module1
 		{
 			return 1;
 		}
-		if (*(int*)Date != 0 && (SupportedOffsets & 1) == 0)
+		if (Date->Days != 0 && (SupportedOffsets & 1) == 0)
 		{
 			return 0;
 		}
-		if (*(int*)((ulong)Date + 4uL) != 0 && (SupportedOffsets & 2) == 0)
+		if (Date->Months != 0 && (SupportedOffsets & 2) == 0)
 		{
 			return 0;
 		}
-		if (*(int*)((ulong)Date + 8uL) != 0 && (SupportedOffsets & 4) == 0)
+		if (Date->Years != 0 && (SupportedOffsets & 4) == 0)
 		{
 			return 0;
 		}
@@ -487,15 +467,15 @@ internal unsafe static partial class Module1
 		{
 			return 1;
 		}
-		if (*(int*)Time != 0 && (SupportedOffsets & 8) == 0)
+		if (Time->Hours != 0 && (SupportedOffsets & 8) == 0)
 		{
 			return 0;
 		}
-		if (*(int*)((ulong)Time + 4uL) != 0 && (SupportedOffsets & 0x10) == 0)
+		if (Time->Minutes != 0 && (SupportedOffsets & 0x10) == 0)
 		{
 			return 0;
 		}
-		if (*(int*)((ulong)Time + 8uL) != 0 && (SupportedOffsets & 0x20) == 0)
+		if (Time->Seconds != 0 && (SupportedOffsets & 0x20) == 0)
 		{
 			return 0;
 		}
