@@ -20,9 +20,9 @@ namespace WibukeyCPL
             InitializeComponent();
 
             StartUp.StartEasy();
-            EasylabelFeatures ef = new EasylabelFeatures(false);
+            EasylabelFeatures features = new EasylabelFeatures(false);
             this.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGMENUSENTINELSETTINGS);
-            this.Icon = ProgramIcon.GetProgramIcon(ef.TheEasylabelProgramType);
+            this.Icon = ProgramIcon.GetProgramIcon(features.TheEasylabelProgramType);
             displayKeySettingsButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGLOCALSENTINELINFO);
             createRemoteContextFileButton.Text = StartUp.MSGStrings.GetTranslation(MessageStrings.MessageID.MSGBUTTONGETCONTEXT);
         }
@@ -31,9 +31,8 @@ namespace WibukeyCPL
         {
             // The panel is chosen by the system's bitness, not this process's, and the 32-bit one
             // is the default.
-            RunningOSVersion RunningVersion = new RunningOSVersion();
             string appname = "wibuke32.cpl";
-            if (RunningVersion.OSIs64Bit == true)
+            if (new RunningOSVersion().OSIs64Bit)
             {
                 appname = "wibuke64.cpl";
             }
@@ -45,8 +44,7 @@ namespace WibukeyCPL
 
         private void createRemoteContextFileButton_Click(object sender, EventArgs e)
         {
-            WibukeyControlPanel cplayer = new WibukeyControlPanel();
-            cplayer.ShowCplPage(4u, 4u);
+            new WibukeyControlPanel().ShowCplPage(CONTROLPANEL_FLAGS.PAGE_CONTEXT, CONTROLPANEL_FLAGS.PAGE_CONTEXT);
             Application.Exit();
         }
 
