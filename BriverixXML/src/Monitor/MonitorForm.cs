@@ -400,8 +400,8 @@ namespace Briverix.XML.Monitor
 		#region protected methods
 		protected override void WndProc(ref Message m)
 		{
-			// Recording WM_QUERYENDSESSION lets OnClosing allow a close that
-			// Windows shutdown or logoff asks for.
+			// Recording WM_QUERYENDSESSION lets OnClosing allow a close that Windows shutdown or
+			// logoff asks for.
 			if (m.Msg ==WM_QUERYENDSESSION)
 			{
 				this.endSessionPending = true;
